@@ -1,0 +1,12 @@
+namespace XPlaneConnector
+{
+    /// <summary>
+    /// TCP and UDP use their IP protocol numbers, 6 and 17; Unknown is -1, outside that range.
+    /// </summary>
+    public enum Protocol
+    {
+        TCP = 6,
+        UDP = 17,
+        Unknown = -1
+    }
+}
