@@ -14,20 +14,14 @@ namespace AspNetCore
     using DevExtreme.AspNet.Mvc;
     using DevExtreme.AspNet.Data;
     using DevExtreme.AspNet.Mvc.Builders;
-    using WeldeNex.Views;
     using XPlaneConnector;
-    using aspNetCoreMigrationSourceIdentityDb.Data;
-    using VirtualFlightAirlines.Entities;
     using Microsoft.AspNetCore.Identity;
-    using vaAirline.PIREPS;
-    using VirtualFlightAirlines;
 #line 1 "/Views/_ViewImports.cshtml"
 using Microsoft.AspNetCore.Identity;
 
 #line default
 #line hidden
 #line 2 "/Views/_ViewImports.cshtml"
-using aspNetCoreMigrationSourceIdentityDb.Models;
 
 #line default
 #line hidden
@@ -52,7 +46,6 @@ using WeldeNex;
 #line default
 #line hidden
 #line 7 "/Views/_ViewImports.cshtml"
-using WeldeNex.Views;
 
 #line default
 #line hidden

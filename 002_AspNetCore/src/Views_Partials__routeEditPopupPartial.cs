@@ -17,7 +17,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Razor.Internal;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
 #line 4 "/Views/Partials/_routeEditPopupPartial.cshtml"
-    using DevExtreme.AspNet.Core;
 
 #line default
 #line hidden

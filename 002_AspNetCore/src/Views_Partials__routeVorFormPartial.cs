@@ -14,12 +14,10 @@ using WeldeNex.Models;
 #line default
 #line hidden
 #line 2 "C:\REPOSITORIES\WELDENEX\Source\WeldeNex\Views\_ViewImports.cshtml"
-using WeldeNex.ViewModels;
 
 #line default
 #line hidden
 #line 3 "C:\REPOSITORIES\WELDENEX\Source\WeldeNex\Views\_ViewImports.cshtml"
-using WeldeNex.PropertyGridModels;
 
 #line default
 #line hidden

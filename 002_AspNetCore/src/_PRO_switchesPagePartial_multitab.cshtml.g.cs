@@ -17,7 +17,6 @@ using WeldeNex;
 #line default
 #line hidden
 #line 1 "/volume1/Downloads/SKSC_Build/Views/_ViewImports.cshtml"
-using WeldeNex.Views.Shared;
 
 #line default
 #line hidden
@@ -27,7 +26,6 @@ using DevExtreme.AspNet.Data;
 #line default
 #line hidden
 #line 3 "/volume1/Downloads/SKSC_Build/Views/_ViewImports.cshtml"
-using DevExtreme.AspNet.Core;
 
 #line default
 #line hidden
@@ -47,7 +45,6 @@ using System.Timers;
 #line default
 #line hidden
 #line 7 "/volume1/Downloads/SKSC_Build/Views/_ViewImports.cshtml"
-using WeldeNex.Classes;
 
 #line default
 #line hidden
@@ -128,7 +125,7 @@ using WeldeNex.Classes;
     var aviator_custom_switches = [];
     var loaded_data = ");
 #line 58 "/volume1/Downloads/SKSC_Build/Views/Partials/_PRO_switchesPagePartial_multitab.cshtml"
-               Write(Html.Raw(Json.Serialize(XPlaneConnector.XPInterface.activeSwitches)));
+               Write(Html.Raw(Json.Serialize(global::XPlaneConnector.XPInterface.activeSwitches)));
 
 #line default
 #line hidden

@@ -7,22 +7,18 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #line 1 "/Views/_ViewImports.cshtml"
-using AspNetCoreGeneratedDocument;
 
 #line default
 #line hidden
 #line 2 "/Views/_ViewImports.cshtml"
-using SkyScout_DorleRix.Models;
 
 #line default
 #line hidden
 #line 3 "/Views/_ViewImports.cshtml"
-using SkyScout_DorleRix.Models.Enums;
 
 #line default
 #line hidden
 #line 4 "/Views/_ViewImports.cshtml"
-using SkyScout_DorleRix.Models.View_Models;
 
 #line default
 #line hidden

@@ -19,12 +19,10 @@ using WeldeNex.Models;
 #line default
 #line hidden
 #line 3 "C:\Users\garvolin\source\repos\WeldeNex\SkyScoutUI\Views\_ViewImports.cshtml"
-using WeldeNex.ViewModels;
 
 #line default
 #line hidden
 #line 4 "C:\Users\garvolin\source\repos\WeldeNex\SkyScoutUI\Views\_ViewImports.cshtml"
-using WeldeNex.Shared;
 
 #line default
 #line hidden
@@ -34,17 +32,14 @@ using DevExtreme.AspNet.Mvc;
 #line default
 #line hidden
 #line 6 "C:\Users\garvolin\source\repos\WeldeNex\SkyScoutUI\Views\_ViewImports.cshtml"
-using DevExpress.AspNetCore.Reporting;
 
 #line default
 #line hidden
 #line 7 "C:\Users\garvolin\source\repos\WeldeNex\SkyScoutUI\Views\_ViewImports.cshtml"
-using DevExpress.XtraReports.Web.WebDocumentViewer;
 
 #line default
 #line hidden
 #line 8 "C:\Users\garvolin\source\repos\WeldeNex\SkyScoutUI\Views\_ViewImports.cshtml"
-using DevExpress.XtraReports.Web.QueryBuilder;
 
 #line default
 #line hidden

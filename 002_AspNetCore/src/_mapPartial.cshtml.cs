@@ -13,9 +13,6 @@ namespace AspNetCore
     using DevExtreme.AspNet.Data;
     using DevExtreme.AspNet.Mvc;
     using WeldeNex.Models;
-    using WeldeNex.Extensions;
-    using WeldeNex.Classes;
-    using WeldeNex.ViewModels.Sim;
     using Microsoft.AspNetCore.Mvc.Localization;
     
     #line default
@@ -41,17 +38,14 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 5 "C:\Users\Velnodex\source\repos\SkyScout-MVC\1180_skyscout\Application\WeldeNex\Views\_ViewImports.cshtml"
-    using WeldeNex.Extensions;
     
     #line default
     #line hidden
     #line 6 "C:\Users\Velnodex\source\repos\SkyScout-MVC\1180_skyscout\Application\WeldeNex\Views\_ViewImports.cshtml"
-    using WeldeNex.Classes;
     
     #line default
     #line hidden
     #line 8 "C:\Users\Velnodex\source\repos\SkyScout-MVC\1180_skyscout\Application\WeldeNex\Views\_ViewImports.cshtml"
-    using WeldeNex.ViewModels.Sim;
     
     #line default
     #line hidden

@@ -18,7 +18,6 @@ namespace AspNetCore
 
     #line default
     #line 5 "C:\Dev_Projects\DX-SkyScout-Server\DX-SkyScout-Server\Views\Partials\_radioPopupPartial.cshtml"
-    using DevExtreme.AspNet.Mvc.Rendering;
 
     #line default
     #line 6 "C:\Dev_Projects\DX-SkyScout-Server\DX-SkyScout-Server\Views\Partials\_radioPopupPartial.cshtml"
@@ -30,11 +29,9 @@ namespace AspNetCore
 
     #line default
     #line 3 "C:\Dev_Projects\DX-SkyScout-Server\DX-SkyScout-Server\Views\_ViewImports.cshtml"
-    using WeldeNex.Models.ViewModels;
 
     #line default
     #line 4 "C:\Dev_Projects\DX-SkyScout-Server\DX-SkyScout-Server\Views\_ViewImports.cshtml"
-    using WeldeNex.Models.ActionModels;
 
     #line default
     #line 5 "C:\Dev_Projects\DX-SkyScout-Server\DX-SkyScout-Server\Views\_ViewImports.cshtml"

@@ -9,8 +9,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using DevExtreme.AspNet.Mvc;
-using org.mariuszgromada.math.mxparser;
-using WeldeNex.Helpers;
 using WeldeNex;
 using WeldeNex.Models;
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"62ed04c239557d08c273748344d97a97fa2188a5", @"/Views/Partials/_routeAirportIlsPartial.cshtml")]

@@ -9,8 +9,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using DevExtreme.AspNet.Mvc;
-using org.mariuszgromada.math.mxparser;
-using WeldeNex.Helpers;
 using WeldeNex;
 using WeldeNex.Models;
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"357dfccb94ffa8f0f33f3b3696197927406de0b2", @"/Views/Partials/_routeAirportRadioPartial.cshtml")]

@@ -12,15 +12,7 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
     using WeldeNex;
-    using WeldeNex.Areas;
-    using WeldeNex.Areas.Identity;
-    using WeldeNex.Areas.Identity.Data;
-    using WeldeNex.Data;
     using WeldeNex.Models;
-    using WeldeNex.Models.DbModels;
-    using WeldeNex.Models.SkypackCustom;
-    using WeldeNex.Models.Validators;
-    using WeldeNex.Properties;
     using DevExtreme.AspNet.Mvc;
     using DevExtreme.AspNet.Mvc.Builders;
 

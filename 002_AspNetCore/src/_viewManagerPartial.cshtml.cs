@@ -21,7 +21,6 @@ using WeldeNex.Models;
 #line default
 #line hidden
 #line 3 "/Views/_ViewImports.cshtml"
-using WeldeNex.Data;
 
 #line default
 #line hidden

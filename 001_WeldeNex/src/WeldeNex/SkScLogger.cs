@@ -358,7 +358,7 @@ namespace WeldeNex
 
                 if (Directory.Exists(data_path))
                 {
-                    SkScConfig.DirectoryCopy(data_path, dest_data_path, true);
+                    SkScUtils.CopyDirectory(data_path, dest_data_path);
                     // Set only after a completed copy; failures are logged and leave last_backup
                     // unchanged.
                     last_backup = dest_data_path;

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.EntityFrameworkCore;
-using WeldeNex.Hubs;
 using WeldeNex.Models;
 using System;
 using System.Collections.Concurrent;

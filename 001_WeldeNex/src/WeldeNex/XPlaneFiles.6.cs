@@ -2,14 +2,13 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Caching.Memory;
 using WeldeNex.Models;
-using WeldeNex.Services;
 using System;
 using System.Globalization;
 using System.Linq;
 
 namespace WeldeNex
 {
-    public static class XPlaneFiles
+    public static partial class XPlaneFiles
     {
         public static void GetWaypointData(dynamic waypoint)
         {

@@ -10,7 +10,6 @@ namespace XPlaneConnector
     using System.IO.Pipes;
     using System.Linq;
     using System.Net.Sockets;
-    using static WeldeNex.UdpCommunication;
 
     public static partial class XPInterface
     {

@@ -1,9 +1,6 @@
-using Conversions;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SharpConfig;
-using Skyscout;
 using WeldeNex;
 using WeldeNex.Models;
 using System;

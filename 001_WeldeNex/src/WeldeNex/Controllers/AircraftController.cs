@@ -6,7 +6,6 @@ using System.IO;
 using static WeldeNex.Models.aviatorContext;
 using DevExtreme.AspNet.Mvc;
 using DevExtreme.AspNet.Data;
-using System.Data.SqlClient;
 using Newtonsoft.Json;
 using WeldeNex.Models;
 

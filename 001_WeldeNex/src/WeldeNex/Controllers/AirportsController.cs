@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.IO.MemoryMappedFiles;
 using System.Threading;
 using System.Threading.Tasks;
@@ -7,7 +6,6 @@ using DevExtreme.AspNet.Data;
 using DevExtreme.AspNet.Mvc;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using Org.BouncyCastle.Asn1.Ocsp;
 using WeldeNex.Models;
 using static WeldeNex.Models.aviatorContext;
 

@@ -178,6 +178,7 @@ namespace WeldeNex.Controllers
         /// For id of 0 or less with a known ICAO, only that type is returned. Otherwise every row
         /// with id &gt;= 0 is returned. Any failure is logged and yields null.
         /// </summary>
+        [NonAction]
         public List<Aircraft> GetSelectedAircraftList(int id)
         {
             try
