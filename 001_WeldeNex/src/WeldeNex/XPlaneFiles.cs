@@ -77,6 +77,9 @@ namespace WeldeNex
             {
                 SkScLogger.Log("Find_Xplane() started", "INFO");
                 xplane_path = SkScConfig.getString("x-plane:path", "");
+                // A relative path in the configuration is taken from the working directory.
+                if (xplane_path.Trim() != "")
+                    xplane_path = Path.GetFullPath(xplane_path, SkScConfig.WorkingDirectory);
                 
                 if (!Directory.Exists(xplane_path))
                 {
@@ -265,9 +268,7 @@ namespace WeldeNex
                     if (db.EarthNav.Count() == 0)
                     {
 
-                        // Backslash separators inside these literals only work as path separators
-                        // on Windows.
-                        string navfullpath = Path.Combine(xplane_path, @"Resources\default data\earth_nav.dat");
+                        string navfullpath = Path.Combine(xplane_path, "Resources", "default data", "earth_nav.dat");
                         if (File.Exists(navfullpath))
                         {
                             Import_Earth_Nav(navfullpath);
@@ -281,7 +282,7 @@ namespace WeldeNex
                     if (db.EarthFix.Count() == 0)
                     {
 
-                        string fixfullpath = Path.Combine(xplane_path, @"Resources\default data\earth_fix.dat");
+                        string fixfullpath = Path.Combine(xplane_path, "Resources", "default data", "earth_fix.dat");
                         if (File.Exists(fixfullpath))
                         {
                             Import_Earth_Fix(fixfullpath);
@@ -295,7 +296,7 @@ namespace WeldeNex
                     if (db.Airports.Count() == 0)
                     {
 
-                        string aptfullpath = Path.Combine(xplane_path, @"Resources\default scenery\default apt dat\Earth nav data\apt.dat");
+                        string aptfullpath = Path.Combine(xplane_path, "Resources", "default scenery", "default apt dat", "Earth nav data", "apt.dat");
                         if (File.Exists(aptfullpath))
                         {
                             Import_apt_dat(aptfullpath);

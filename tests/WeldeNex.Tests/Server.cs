@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Net.Http;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.TestHost;
+using WeldeNex;
+using WeldeNex.Models;
+using Xunit;
+
+namespace WeldeNex.Tests
+{
+    /// <summary>
+    /// Starts the server the way Program.Main does, in a folder of its own: the stand-in X-Plane
+    /// folder, a new database from the master, the licence check (no licence file), the import,
+    /// and the real Startup on a test host.
+    /// </summary>
+    public class Server : IDisposable
+    {
+        public static readonly string Repo = FindRepo();
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "weldenex-tests-" + Guid.NewGuid().ToString("N"));
+        public readonly TestServer Host;
+
+        public Server()
+        {
+            Directory.CreateDirectory(Path.Combine(Folder, "Data"));
+            File.Copy(Path.Combine(Repo, "WeldeNex", "Data", "skyscout_master.db"), Path.Combine(Folder, "Data", "skyscout_master.db"));
+            foreach (var file in Directory.GetFiles(Path.Combine(Repo, "WeldeNex", "Data"), "*.data"))
+                File.Copy(file, Path.Combine(Folder, "Data", Path.GetFileName(file)));
+            if (Directory.Exists(Path.Combine(Repo, "WeldeNex", "Data", "acf")))
+                SkScUtils.CopyDirectory(Path.Combine(Repo, "WeldeNex", "Data", "acf"), Path.Combine(Folder, "Data", "acf"));
+            File.WriteAllText(Path.Combine(Folder, "appsettings.json"),
+                "{\"x-plane\": {\"path\": \"" + Path.Combine(Repo, "stubs", "X-Plane").Replace("\\", "/") + "\"}}");
+
+            SkScLogger.log_path = Path.Combine(Folder, "Data", "Log.txt");
+            SkScLogger.root_directory = Folder;
+            SkScLogger.InitLogger();
+            SkScConfig.WorkingDirectory = Folder;
+            SkScConfig.InitConfig();
+            XPlaneFiles.Find_Xplane();
+            aviatorContext.database_path = Path.Combine(Folder, "Data", "skyscout.db");
+            File.Copy(Path.Combine(Folder, "Data", "skyscout_master.db"), aviatorContext.database_path);
+            SkScConfig.CheckDatabase();
+            SkScConfig.GetLicense();
+            SkScConfig.CheckPresets();
+            SkScConfig.GetMaps();
+            XPlaneFiles.Import_XPlane_Files();
+            XPlaneFiles.ImportFMSs();
+
+            Host = new TestServer(new WebHostBuilder().UseContentRoot(Folder).UseStartup<Startup>());
+        }
+
+        public HttpClient Client() => Host.CreateClient();
+
+        static string FindRepo()
+        {
+            var dir = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs", "X-Plane")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+        }
+    }
+
+    [CollectionDefinition("server")]
+    public class ServerCollection : ICollectionFixture<Server> { }
+}

@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
+using WeldeNex.Models;
+using Xunit;
+
+namespace WeldeNex.Tests
+{
+    [Collection("server")]
+    public class StartTests
+    {
+        readonly Server server;
+        public StartTests(Server server) { this.server = server; }
+
+        [Fact]
+        public async Task StartImportsTheStandInAndAnswersTheSelfTestBehindTheLicenceGate()
+        {
+            using (var db = new aviatorContext())
+            {
+                Assert.Equal(3, db.Airports.Count());
+                Assert.Equal(7, db.EarthNav.Count());
+                Assert.Equal(3, db.EarthFix.Count());
+                Assert.Equal(3, db.Aircraft.Count());
+                Assert.Equal(2, db.Fpl.Count());
+            }
+            Assert.False(SkScConfig.licenseValid);
+
+            var client = server.Client();
+            Assert.Equal("OK", await client.GetStringAsync("/Error/Test"));
+            var response = await client.GetAsync("/Aircraft/Index");
+            Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+            Assert.Equal("/Error/Index/1", response.Headers.Location.OriginalString);
+        }
+    }
+}
