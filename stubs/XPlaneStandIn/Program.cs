@@ -127,7 +127,7 @@ class Program
             var now = DateTime.UtcNow;
             foreach (var sender in subscriptions.Where(s => s.Value.due <= now).GroupBy(s => s.Key.Item1))
             {
-                foreach (var chunk in sender.Chunk(100))
+                foreach (var chunk in sender.OrderBy(s => s.Key.Item2).Chunk(100))
                 {
                     var packet = new List<byte>(Encoding.ASCII.GetBytes("RREF,"));
                     foreach (var s in chunk)

@@ -19,6 +19,7 @@ namespace WeldeNex.Tests
         public static readonly string Repo = FindRepo();
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "weldenex-tests-" + Guid.NewGuid().ToString("N"));
         public readonly TestServer Host;
+        public static readonly int ActivationPort = FreePort();
 
         public Server()
         {
@@ -29,7 +30,8 @@ namespace WeldeNex.Tests
             if (Directory.Exists(Path.Combine(Repo, "WeldeNex", "Data", "acf")))
                 SkScUtils.CopyDirectory(Path.Combine(Repo, "WeldeNex", "Data", "acf"), Path.Combine(Folder, "Data", "acf"));
             File.WriteAllText(Path.Combine(Folder, "appsettings.json"),
-                "{\"x-plane\": {\"path\": \"" + Path.Combine(Repo, "stubs", "X-Plane").Replace("\\", "/") + "\"}}");
+                "{\"x-plane\": {\"path\": \"" + Path.Combine(Repo, "stubs", "X-Plane").Replace("\\", "/") + "\"}, " +
+                "\"WeldeNex\": {\"apiHost\": \"127.0.0.1:" + ActivationPort + "\"}}");
 
             SkScLogger.log_path = Path.Combine(Folder, "Data", "Log.txt");
             SkScLogger.root_directory = Folder;
@@ -50,6 +52,15 @@ namespace WeldeNex.Tests
         }
 
         public HttpClient Client() => Host.CreateClient();
+
+        static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         static string FindRepo()
         {

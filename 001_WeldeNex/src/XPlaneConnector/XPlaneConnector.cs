@@ -109,7 +109,7 @@ namespace XPlaneConnector
         public void ParseResponse(byte[] buffer)
         {
             if (buffer.Length < 5 || Encoding.ASCII.GetString(buffer, 0, 4) != "RREF") return;
-            var changed = new HashSet<Subscription>();
+            var changed = new List<Subscription>();   // in packet order
             for (int pos = 5; pos + 8 <= buffer.Length; pos += 8)
             {
                 int index = BitConverter.ToInt32(buffer, pos);
@@ -118,7 +118,7 @@ namespace XPlaneConnector
                 if (s.CharIndex < 0)
                 {
                     s.Element.Value = value;
-                    changed.Add(s);
+                    if (!changed.Contains(s)) changed.Add(s);
                 }
                 else
                 {

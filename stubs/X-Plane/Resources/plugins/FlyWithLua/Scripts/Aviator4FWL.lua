@@ -1,0 +1,2 @@
+-- Stand-in for the FlyWithLua script that tells the server which aircraft X-Plane loaded
+-- (through /Fwl/SelectedACF) and exchanges the FMS plan through the Aviator4FWL datarefs.
