@@ -30,6 +30,7 @@ class Program
         foreach (var line in File.ReadAllLines(table)) Apply(line);
 
         var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+        udp.Client.ReceiveBufferSize = 4 << 20;   // the server subscribes hundreds of datarefs at once
         Console.WriteLine($"X-Plane stand-in listening on 127.0.0.1:{port}");
         new Thread(() => Answer(udp)) { IsBackground = true }.Start();
         new Thread(() => { string line; while ((line = Console.ReadLine()) != null) Apply(line); }) { IsBackground = true }.Start();

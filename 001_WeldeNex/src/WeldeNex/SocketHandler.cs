@@ -96,7 +96,7 @@ namespace WeldeNex
                                 try
                                 {
                                     if (!s.userData.ContainsKey(dataref.DataRef))
-                                        s.userData[dataref.DataRef] = dataref.Value;
+                                        s.userData[dataref.DataRef] = dataref.AsString();
                                 }
                                 catch { }
                             }                            
@@ -270,7 +270,7 @@ namespace WeldeNex
                                         bool padStatus = command_js.status;
                                         SkScPadsCore.SetPad(padDevice, padController, padStatus);
 
-                                        XPInterface.data["aviator/pads/" + padDevice + "/" + padController.ToString()].Data = padStatus ? "1" : "127";
+                                        XPInterface.SetAviatorDataRef("aviator/pads/" + padDevice + "/" + padController.ToString(), padStatus ? "1" : "127");
                                     }
                                     break;
                                 case "SETPADON":
@@ -281,7 +281,7 @@ namespace WeldeNex
                                         string padDeviceOn = command_js.device;
                                         byte padControllerOn = command_js.controller;
                                         SkScPadsCore.SetPadOn(padDeviceOn, padControllerOn);
-                                        XPInterface.data[p2].Data = "1";
+                                        XPInterface.SetAviatorDataRef(p2, "1");
                                     }
                                     break;
                                 case "SETPADOFF":
@@ -292,7 +292,7 @@ namespace WeldeNex
                                         string padDeviceOff = command_js.device;
                                         byte padControllerOff = command_js.controller;
                                         SkScPadsCore.SetPadOff(padDeviceOff, padControllerOff);
-                                        XPInterface.data[p3].Data = "127";
+                                        XPInterface.SetAviatorDataRef(p3, "127");
                                     }
                                     break;
                             }

@@ -205,10 +205,11 @@ namespace XPlaneConnector
             { 
                 // First throws when no aircraft has this id.
                 Aircraft acf = db.Aircraft.First(a => a.Id == acf_id);
-                // This keeps the path from "Aircraft\" onward. For "C:\X\Aircraft\a.acf" it gives
-                // "Aircraft\a.acf". If the marker is missing, IndexOf returns -1, so the whole
-                // path is kept.
-                int start_Path = acf.AcfFile.IndexOf(@"\Aircraft\") + 1;
+                // This keeps the path from the Aircraft folder onward, with either separator. For
+                // "C:\X\Aircraft\a.acf" it gives "Aircraft\a.acf", for "/x/Aircraft/a.acf"
+                // "Aircraft/a.acf". If the marker is missing, IndexOf returns -1, so the whole path
+                // is kept.
+                int start_Path = acf.AcfFile.Replace('/', '\\').IndexOf(@"\Aircraft\") + 1;
                 int length = acf.AcfFile.Length - start_Path;
                 string filename = acf.AcfFile.Substring(start_Path,length);
 				// Livery.Value throws if the aircraft has no stored livery.
