@@ -108,11 +108,11 @@ namespace WeldeNex.Tests
                     Assert.Equal("KSEA", XPInterface.data["aviator/airport/from/name"].Data);
                     Assert.Equal("16L", XPInterface.data["aviator/airport/from/runway"].Data);
 
-                    // a new flight (the flight time drops) forgets the airport, so the next ICAO finds it again
+                    // a new flight (the flight time drops) forgets the airport, so the next tail number finds it again
                     float found = XPInterface.data["aviator/airport/from/name"].Value;
                     xp.Reply(("sim/time/total_flight_time_sec", 5f));
                     Thread.Sleep(200);
-                    xp.ReplyString("sim/aircraft/view/acf_ICAO", "C172", 40);
+                    xp.ReplyString("sim/aircraft/view/acf_tailnum", "N172SP", 40);
                     Assert.True(SpinWait.SpinUntil(() => XPInterface.data["aviator/airport/from/name"].Value > found, 3000));
 
                     var ws = await server.Host.CreateWebSocketClient().ConnectAsync(new Uri(server.Host.BaseAddress, "ws"), CancellationToken.None);

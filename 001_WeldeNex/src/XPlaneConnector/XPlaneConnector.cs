@@ -23,6 +23,7 @@ namespace XPlaneConnector
             public int Frequency;
             public int CharIndex = -1;   // the character a string subscription's index reads
             public char[] Chars;         // shared by the indexes of one string subscription
+            public bool Received;
         }
 
         readonly IPEndPoint xplane;
@@ -115,16 +116,21 @@ namespace XPlaneConnector
                 int index = BitConverter.ToInt32(buffer, pos);
                 float value = BitConverter.ToSingle(buffer, pos + 4);
                 if (!subscriptions.TryGetValue(index, out var s)) continue;
+                // the callback runs when a value changes, and for its first reading
                 if (s.CharIndex < 0)
                 {
+                    if (s.Element.Value == value && s.Received) continue;
                     s.Element.Value = value;
+                    s.Received = true;
                     if (!changed.Contains(s)) changed.Add(s);
                 }
                 else
                 {
                     s.Chars[s.CharIndex] = (char)(int)value;
                     string text = new string(s.Chars.TakeWhile(c => c != '\0').ToArray());
-                    if (text != s.Element.Data) s.Element.Value++;
+                    bool first = !s.Received;
+                    s.Received = true;
+                    if (text == s.Element.Data && !first) continue;
                     s.Element.Data = text;
                     if (!changed.Any(c => c.Element == s.Element)) changed.Add(s);
                 }
