@@ -138,8 +138,8 @@ using WeldeNex;
 
 #line default
 #line hidden
-            // Setup waits for window load so the gauge widgets in the slots exist before their
-            // instances are fetched. Only slots whose number matches an item's enginePosition are
+            // Setup waits for document ready, after the gauge widgets' own ready callbacks, so the
+            // gauges in the slots exist before their instances are fetched. Only slots whose number matches an item's enginePosition are
             // shown, so positions must be 1 to 6. set_ENGN_value updates every engine of the given
             // type. The max, green and red setters skip any engine whose engineOverride is not 0,
             // so those engines keep the limits from the server setup. All setters do nothing until
@@ -148,8 +148,8 @@ using WeldeNex;
 
     var engine_list = [];
 
-    //$(document).ready(function () {
-    $(window).on('load', function () {
+    // Ready, not window load: the panel also arrives by Get*Partial, after the page has loaded.
+    $(function () {
         init_ENGN();
 
         //setTimeout(function () {

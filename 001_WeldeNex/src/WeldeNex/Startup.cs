@@ -24,6 +24,10 @@ namespace WeldeNex
             string clientLibraries = Path.Combine(SkScConfig.WorkingDirectory, "node_modules");
             if (Directory.Exists(clientLibraries))
                 app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(clientLibraries), RequestPath = "/lib" });
+            // Stand-ins for the client libraries that npm does not serve (stubs/client).
+            string standIns = Path.Combine(SkScConfig.WorkingDirectory, "..", "stubs", "client");
+            if (Directory.Exists(standIns))
+                app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.GetFullPath(standIns)), RequestPath = "/standin" });
             app.UseSession();
             app.Map("/ws", SocketHandler.Map);
             app.UseRouting();
