@@ -1,8 +1,9 @@
 // Stand-in for DevExtreme.AspNet.Mvc (not served by any registry here): Html.DevExtreme() and the
 // fluent builders the views call. Every option set on a builder is kept by name; a widget writes an
 // element and the script that creates the DevExtreme client widget (npm devextreme-dist) with those
-// options. Data sources become stores of the devextreme-aspnet-data client over the named actions,
-// Razor templates become template elements read by DevExpress.aspnet.setTemplateEngine().
+// options once the page is ready (at once for markup added later). Data sources become stores of
+// the devextreme-aspnet-data client over the named actions, Razor templates become template
+// elements read by DevExpress.aspnet.setTemplateEngine().
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -137,7 +138,7 @@ namespace DevExtreme.AspNet.Mvc
             string js = Js(templates);
             string html = templates + "<div id=\"" + elementId + "\"" +
                           (options.TryGetValue("elementAttr", out var attr) && attr is Dictionary<string, object> a && a.ContainsKey("class") ? " class=\"" + a["class"] + "\"" : "") +
-                          "></div><script>jQuery(function($){$(\"#" + elementId + "\")." + widget + "(" + js + ");});</script>";
+                          "></div><script>DevExpress.utils.readyCallbacks.add(function(){jQuery(\"#" + elementId + "\")." + widget + "(" + js + ");});</script>";
             if (TemplateDepth.Value > 0)
                 html = Regex.Replace(html, "<%|%>|</script", m => m.Value == "<%" ? "<%=\"<\"+\"%\"%>" : m.Value == "%>" ? "<%=\"%\"+\">\"%>" : "<%=\"</scr\"+\"ipt\"%>");
             writer.Write(html);

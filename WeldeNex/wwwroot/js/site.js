@@ -70,7 +70,7 @@ function formatTimeSlider(sec) {
 
 // day of the year (0 = 1 January) <-> date, for the date box of the view panel
 function setXPDay() {
-    var box = $("#xp_day").dxDateBox("instance");
+    var box = $("#xp_day").data("dxDateBox");
     var days = stored_data["sim/time/local_date_days"];
     if (box && days !== undefined) box.option("value", new Date(new Date().getFullYear(), 0, 1 + Number(days)));
 }
