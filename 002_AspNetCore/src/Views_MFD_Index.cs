@@ -51,16 +51,11 @@ using DevExtreme.AspNet.Mvc;
 #line hidden
 #nullable disable
             WriteLiteral("\r\n");
-            // These are script tags, even though the section is named "styles". Each integrity
-            // hash must match the exact file at its URL. A changed version or path without a new
-            // hash makes the browser refuse the script.
+            // These are script tags, even though the section is named "styles". They come from the
+            // npm packages the server serves under /lib; jQuery is the layout's.
             DefineSection("styles", async() => {
                 WriteLiteral(@"
-    <script src=""https://cdnjs.cloudflare.com/ajax/libs/jquery/3.4.1/core.js"" integrity=""sha512-/s0dz0GcegOWgb5hBuNzQmq76eyWVZCZ5MM/UEwYL1Hziu3YoTrJgURUCoDeDoFxiN9kPXVxavAY1UVZ8RD3iw=="" crossorigin=""anonymous""></script>
-    <script src=""https://cdnjs.cloudflare.com/ajax/libs/jquery/3.4.1/jquery.js"" integrity=""sha512-SQAx0QsyL5AtzRLI2SS4ccbsEuqlfAlp/2xIsThVmb4MUmXg6TssL2cUFjnPDmJDFI3o+SdmSbrfrAGTRPb/CA=="" crossorigin=""anonymous""></script>
-    <script src=""https://cdnjs.cloudflare.com/ajax/libs/globalizejs/0.1.1/globalize.js"" integrity=""sha512-7DCTiHuTgrl2u2lufDPMX78YrZtT+XFkDH4vdCP862CfM3Z7y5IwrN4GgasDfMwqg0TTRcgo6NThz9T8tZQhSw=="" crossorigin=""anonymous""></script>
-    <script src=""https://cdnjs.cloudflare.com/ajax/libs/jszip/3.3.0/jszip.min.js"" integrity=""sha512-pdb2dXdpOcrkwvnMC3oIDC7+AuW7S8GDh3GsfJI/HTX7AhcvXj/ds3rZznd17fz/sg2UMD063ty4y11VSkKPUQ=="" crossorigin=""anonymous""></script>
-    <script src=""https://cdnjs.cloudflare.com/ajax/libs/pdfmake/0.0.2/vfs_fonts.js"" integrity=""sha512-dALMZ/r6XpHQFltR2N7/I3k4gPzP0y+puF6RaWmkzevqEGToCqtgY3pIDye25woxp4ZgKE1KB8x/9HEQypmThg=="" crossorigin=""anonymous""></script>
+    <script src=""/lib/jszip/dist/jszip.min.js""></script>
 ");
             }
             );
@@ -97,12 +92,11 @@ using DevExtreme.AspNet.Mvc;
                 WriteLiteral("\r\n    <h2>Airports</h2>\r\n");
             }
             );
-            // petite-vue and axios load with the navbar options. The same integrity rule applies:
-            // change a URL and its hash together.
+            // petite-vue and axios load with the navbar options, from the npm packages under /lib.
             DefineSection("navbar_options", async() => {
                 WriteLiteral(@"
-    <script src=""https://cdnjs.cloudflare.com/ajax/libs/petite-vue/0.4.1/petite-vue.iife.js"" integrity=""sha512-6cWwlXjtJZdorwGYyFc+wGCEaw74agSMKlp/Y4c1za0WSHyfygHrJ1jKuh2g03ZcEBsit4toYi6upazCJCn7bQ=="" crossorigin=""anonymous"" referrerpolicy=""no-referrer""></script>
-    <script src=""https://cdnjs.cloudflare.com/ajax/libs/axios/0.21.1/axios.js"" integrity=""sha512-FPlUpimug6AKIH8Io0ruEKorXJVgWZ48PqiZ2wrLe2Js2/nvxS38fktMqTU6eB7KzOeD6CDBt582bxfBBESmLA=="" crossorigin=""anonymous""></script>
+    <script src=""/lib/petite-vue/dist/petite-vue.iife.js""></script>
+    <script src=""/lib/axios/dist/axios.js""></script>
 ");
             }
             );
