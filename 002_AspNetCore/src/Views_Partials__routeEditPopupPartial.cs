@@ -252,12 +252,14 @@ namespace AspNetCore
 
     function routeEditorAddNode(insert) {
         routeEditor_node.altitude = $(""#routeEditor_Altitude"").val();
+        // A copy goes into the route, so each ADD is a waypoint of its own.
+        var node = $.extend({}, routeEditor_node);
 
         if (insert) {
-            route_ActiveRoute.splice(route_GetActiveTableIndex(), 0, routeEditor_node);
+            route_ActiveRoute.splice(route_GetActiveTableIndex(), 0, node);
         }
         else {
-            route_ActiveRoute.push(routeEditor_node);
+            route_ActiveRoute.push(node);
         }
 
         routeEditorRedraw();

@@ -234,7 +234,7 @@ namespace AspNetCore
             var url = '");
 #nullable restore
 #line 120 "C:\Users\Velnodex\source\repos\SkyScout-MVC\1180_skyscout\Application\WeldeNex\Views\Partials\_mapPartial.cshtml"
-                 Write(Url.Action("SetSelectedMap", "Map", new { VarId = "VARID", Sufix = "SUFIX"}));
+                 Write(Url.Action("SetSelectedMap", "Map", new { id = "VARID", Sufix = "SUFIX"}));
 
 #line default
 #line hidden

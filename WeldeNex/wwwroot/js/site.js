@@ -47,9 +47,10 @@ function sendXPStart() { sendSocket({ type: "XPSTART" }); }
 function sendXP_PADSetOn(device, controller) { sendSocket({ type: "SETPADON", device: device, controller: controller }); }
 function sendXP_PADSetOff(device, controller) { sendSocket({ type: "SETPADOFF", device: device, controller: controller }); }
 
-// The entry of the aircraft's configuration (config, controls and autopilot .data files) with that id.
-function getActiveConfItem(id) {
-    return (window.activeConfiguration || []).find(function (i) { return i.id == id; });
+// The entry of the aircraft's configuration (config, controls and autopilot .data files) with that
+// name; the autopilot buttons' entries are keyed by id, the id of their button.
+function getActiveConfItem(name) {
+    return (window.activeConfiguration || []).find(function (i) { return i.name == name; });
 }
 
 $(openSocket);
