@@ -162,6 +162,8 @@ namespace DevExtreme.AspNet.Mvc
 
         OptionsBuilder<T> Nested<TBuilder>(string name, Action<TBuilder> configure, TBuilder child) where TBuilder : OptionsBuilder
         {
+            // a null value (a view's dynamic Model) binds to this overload at run time
+            if (configure == null) return Set(name, null);
             configure(child);
             return Set(name, child);
         }

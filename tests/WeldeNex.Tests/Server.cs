@@ -19,18 +19,21 @@ namespace WeldeNex.Tests
         public static readonly string Repo = FindRepo();
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "weldenex-tests-" + Guid.NewGuid().ToString("N"));
         public readonly TestServer Host;
+        public string XPlane => Path.Combine(Folder, "X-Plane");
         public static readonly int ActivationPort = FreePort();
 
         public Server()
         {
-            Directory.CreateDirectory(Path.Combine(Folder, "Data"));
+            Directory.CreateDirectory(Path.Combine(Folder, "Data", "route"));
             File.Copy(Path.Combine(Repo, "WeldeNex", "Data", "skyscout_master.db"), Path.Combine(Folder, "Data", "skyscout_master.db"));
             foreach (var file in Directory.GetFiles(Path.Combine(Repo, "WeldeNex", "Data"), "*.data"))
                 File.Copy(file, Path.Combine(Folder, "Data", Path.GetFileName(file)));
             if (Directory.Exists(Path.Combine(Repo, "WeldeNex", "Data", "acf")))
                 SkScUtils.CopyDirectory(Path.Combine(Repo, "WeldeNex", "Data", "acf"), Path.Combine(Folder, "Data", "acf"));
+            // a copy of the stand-in X-Plane folder, which the tests change
+            SkScUtils.CopyDirectory(Path.Combine(Repo, "stubs", "X-Plane"), XPlane);
             File.WriteAllText(Path.Combine(Folder, "appsettings.json"),
-                "{\"x-plane\": {\"path\": \"" + Path.Combine(Repo, "stubs", "X-Plane").Replace("\\", "/") + "\"}, " +
+                "{\"x-plane\": {\"path\": \"" + XPlane.Replace("\\", "/") + "\"}, " +
                 "\"WeldeNex\": {\"apiHost\": \"127.0.0.1:" + ActivationPort + "\"}}");
 
             SkScLogger.log_path = Path.Combine(Folder, "Data", "Log.txt");
