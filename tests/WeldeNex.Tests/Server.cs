@@ -56,6 +56,25 @@ namespace WeldeNex.Tests
 
         public HttpClient Client() => Host.CreateClient();
 
+        /// <summary>A client that keeps the session cookie, as a browser does.</summary>
+        public HttpClient SessionClient() =>
+            new HttpClient(new CookieHandler { InnerHandler = Host.CreateHandler() }) { BaseAddress = Host.BaseAddress };
+
+        class CookieHandler : System.Net.Http.DelegatingHandler
+        {
+            readonly System.Net.CookieContainer cookies = new System.Net.CookieContainer();
+
+            protected override async System.Threading.Tasks.Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, System.Threading.CancellationToken token)
+            {
+                string header = cookies.GetCookieHeader(request.RequestUri);
+                if (header != "") request.Headers.Add("Cookie", header);
+                var response = await base.SendAsync(request, token);
+                if (response.Headers.TryGetValues("Set-Cookie", out var set))
+                    foreach (var c in set) cookies.SetCookies(request.RequestUri, c);
+                return response;
+            }
+        }
+
         static int FreePort()
         {
             var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
