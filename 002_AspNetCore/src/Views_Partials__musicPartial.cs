@@ -82,8 +82,8 @@ namespace AspNetCore
             WriteLiteral("<script>\r\n    var lastTransmission = new Date().getTime();\r\n    //var musicStations = [{name:\"Magic 80s Florida\", url:\"http://144.217.158.59:5113/stream\"},{ name: \"Jazzgroove\", url: \"http://199.180.75.116:80/stream\" }, { name: \"Big Kickin Country\", url: \"http://75.126.5.154:80/1715_128\" }];\r\n\r\n    var musicFileManager; //= $(\"#FileManager\").dxFileManager(\"instance\");\r\n    var musicSelectedItem;\r\n    var musicSelectedItems;\r\n\r\n    $(document).ready(function () {\r\n        musicFileManager = $(\"#FileManager\").dxFileManager(\"instance\");\r\n\r\n        /*$(\"#musicStation\").dxSelectBox({\r\n            dataSource: musicStations\r\n        });*/\r\n\r\n\r\n        /*var url = \'Url.Action(\"Music\", \"Data\")");
             // musicSelectNext only advances when at least two files are selected. It wraps from
             // the last file back to the first and skips entries whose relativeName is "" or "..".
-            // musicSelectMusic replaces only the first "/" with "|", so "rock/live/a.mp3" is
-            // requested as "rock|live/a.mp3". An empty server reply leaves the player paused,
+            // musicSelectMusic replaces every "/" with "|", so "rock/live/a.mp3" is requested as
+            // "rock|live|a.mp3". An empty server reply leaves the player paused,
             // because OnSelectedFileOpened already stopped it and rewound it to 0. A non-empty
             // reply plays from "\music\" plus that reply. The slider's 0–100 is divided by 100, so
             // 75 sends 0.75 to the master, interior and exterior ratios alike.
@@ -156,7 +156,7 @@ namespace AspNetCore
     }
 
     function musicSelectMusic(musicFile) {
-        var url = ""\\Music\\SelectMusic\\"" + musicFile.replace(""/"", ""|"");
+        var url = ""\\Music\\SelectMusic\\"" + musicFile.replace(/\//g, ""|"");
 
         $.get(url, function (data) {
             console.log(""OnSelectedFileOpened "" + data);
