@@ -28,8 +28,8 @@ namespace WeldeNex.Tests
             File.Copy(Path.Combine(Repo, "WeldeNex", "Data", "skyscout_master.db"), Path.Combine(Folder, "Data", "skyscout_master.db"));
             foreach (var file in Directory.GetFiles(Path.Combine(Repo, "WeldeNex", "Data"), "*.data"))
                 File.Copy(file, Path.Combine(Folder, "Data", Path.GetFileName(file)));
-            if (Directory.Exists(Path.Combine(Repo, "WeldeNex", "Data", "acf")))
-                SkScUtils.CopyDirectory(Path.Combine(Repo, "WeldeNex", "Data", "acf"), Path.Combine(Folder, "Data", "acf"));
+            foreach (var folder in new[] { "acf", "pfx" })
+                SkScUtils.CopyDirectory(Path.Combine(Repo, "WeldeNex", "Data", folder), Path.Combine(Folder, "Data", folder));
             // a copy of the stand-in X-Plane folder, which the tests change
             SkScUtils.CopyDirectory(Path.Combine(Repo, "stubs", "X-Plane"), XPlane);
             File.WriteAllText(Path.Combine(Folder, "appsettings.json"),
