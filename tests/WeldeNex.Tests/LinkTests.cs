@@ -142,6 +142,11 @@ namespace WeldeNex.Tests
                     await Send(ws, "{\"type\":\"ACPR\",\"acf_id\":" + acfId + ",\"pos_id\":" + saved.Id + "}");
                     Assert.Equal("Aircraft/Robinson R22/R22.acf", FakeXPlane.Text(xp.Next("ACFN"), 9, 150));
                     xp.Next("PREL", p => Math.Abs(BitConverter.ToDouble(p, 29) - 47.463) < 0.001);
+                    System.IO.File.WriteAllText(System.IO.Path.Combine(XPInterface.GetCurrentACFFolder(), "views.data"),
+                        "[{\"name\":\"Wing\",\"pilots_head_x\":2.5,\"pilots_head_y\":1,\"pilots_head_z\":0,\"pilots_head_psi\":90,\"pilots_head_the\":0,\"pilots_head_phi\":0}]");
+                    await Send(ws, "{\"type\":\"PLANEVIEW\",\"view_name\":\"Wing\"}");
+                    Assert.Equal(2.5f, BitConverter.ToSingle(xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/graphics/view/pilots_head_x"), 5));
+                    xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/graphics/view/pilots_head_phi");
                     ws.Abort();
                 }
                 finally
