@@ -147,13 +147,26 @@ namespace WeldeNex.Tests
                     await Send(ws, "{\"type\":\"PLANEVIEW\",\"view_name\":\"Wing\"}");
                     Assert.Equal(2.5f, BitConverter.ToSingle(xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/graphics/view/pilots_head_x"), 5));
                     xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/graphics/view/pilots_head_phi");
-                    ws.Abort();
+                    await ws.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
                 }
                 finally
                 {
                     XPInterface.Stop(2000);
                 }
             }
+        }
+    
+        [Fact]
+        public async Task XPlaneStartRunsTheSimulatorsLinuxExecutable()
+        {
+            string marker = System.IO.Path.Combine(server.Folder, "xplane-started");
+            string exe = System.IO.Path.Combine(server.XPlane, "X-Plane-x86_64");
+            System.IO.File.WriteAllText(exe, "#!/bin/sh\necho started > \"" + marker + "\"\n");
+            System.IO.File.SetUnixFileMode(exe, System.IO.UnixFileMode.UserRead | System.IO.UnixFileMode.UserWrite | System.IO.UnixFileMode.UserExecute);
+            var ws = await server.Host.CreateWebSocketClient().ConnectAsync(new Uri(server.Host.BaseAddress, "ws"), CancellationToken.None);
+            await Send(ws, "{\"type\":\"XPSTART\"}");
+            Assert.True(SpinWait.SpinUntil(() => System.IO.File.Exists(marker), 5000));
+            await ws.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
         }
     }
 }

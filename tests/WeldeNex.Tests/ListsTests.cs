@@ -61,10 +61,14 @@ namespace WeldeNex.Tests
                 var list = JObject.Parse(await client.GetStringAsync("/Data/GetAirportList?requireTotalCount=true&filter=" + Uri.EscapeDataString("[\"Elevation\",\">\",100]")));
                 Assert.Equal(2, (int)list["totalCount"]);
 
+                string log = Path.Combine(server.Folder, "Data", "Log.txt");
+                int imports = File.ReadAllText(log).Split("ACF TOTAL time").Length;
                 var redirect = await client.GetAsync("/Airports/UpdateXPdata");
                 Assert.Equal(HttpStatusCode.Redirect, redirect.StatusCode);
                 var updated = Path.Combine(server.Folder, "Data", "updated.inf");
                 Assert.True(SpinWait.SpinUntil(() => File.Exists(updated), 10000));
+                // the import goes on in the background with the aircraft; the log tells when it is done
+                Assert.True(SpinWait.SpinUntil(() => File.ReadAllText(log).Split("ACF TOTAL time").Length > imports, 20000));
                 File.Delete(updated);
                 using (var db = new aviatorContext())
                 {

@@ -45,7 +45,7 @@ namespace WeldeNex.Tests
             Assert.True(SpinWait.SpinUntil(() => output.Sent.Count == 4, 3000));
             Assert.Equal(new byte[] { 128, 3, 0x7f }, output.Sent.ElementAt(2));
             Assert.Equal("127", XPInterface.data["aviator/pads/L/3"].Data);
-            ws.Abort();
+            await ws.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
         }
 
         static readonly string[] Tiles = { "a10g", "b10g", "c10g", "d10g", "e10g", "f10g", "g10g", "h10g", "i10g", "j10g", "k10g", "l10g", "m10g", "n10g", "o10g", "p10g" };
@@ -103,6 +103,7 @@ namespace WeldeNex.Tests
             finally
             {
                 SkScConfig.licenseValid = false;
+                foreach (var d in new[] { "latitude", "longitude", "true_psi" }) XPInterface.data.TryRemove("sim/flightmodel/position/" + d, out _);
             }
         }
     }
