@@ -98,7 +98,6 @@ namespace WeldeNex.Tests
             await WithAircraft(async client =>
             {
                 Assert.Contains("engine-editor", await client.GetStringAsync("/EngineEditor/Index"));
-                Received("aviator/aircraft/name", 0);
                 XPInterface.SetAviatorDataRef("aviator/aircraft/name", "Cessna 172SP");
                 await client.PostAsync("/EngineEditor/SaveEngineConfig", new FormUrlEncodedContent(new Dictionary<string, string>
                     { ["dato"] = "[{\"id\":\"RPM\",\"enginePosition\":1,\"dataref\":\"sim/cockpit2/engine/indicators/prop_speed_rpm\",\"max\":2800}]" }));

@@ -57,6 +57,14 @@ $(openSocket);
 
 // ---- page functions the panels call ----
 
+// after a panel (named by its Get*Partial action) is put in the page: its switches and radios show
+// the present values, and the music panel gets the page's player
+function panelLoaded(action) {
+    if (action === "Switches" && typeof refreshAllSwitches === "function") setTimeout(refreshAllSwitches, 500);
+    if (action === "Radio" && typeof refreshAllRadios === "function") setTimeout(refreshAllRadios, 500);
+    if (action === "Music") $("#audio_music_elements").detach().appendTo("#audio_music_container");
+}
+
 String.prototype.pad = function (size) {
     var s = String(this);
     while (s.length < size) s = "0" + s;
