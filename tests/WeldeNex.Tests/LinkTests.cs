@@ -134,7 +134,12 @@ namespace WeldeNex.Tests
                     using (var db = new aviatorContext()) before = db.Positions.Count();
                     await Send(ws, "{\"type\":\"FPOS\",\"pos_name\":\"Gate\",\"pos_airport\":\"KSEA\",\"pos_runway\":\"16L\"}");
                     Positions saved = null;
-                    SpinWait.SpinUntil(() => { using (var db = new aviatorContext()) saved = db.Positions.OrderBy(p => p.Id).Skip(before).FirstOrDefault(); return saved != null; }, 3000);
+                    // read now and then, not in a tight loop, so the test's reads leave SQLite free for the write
+                    for (int i = 0; i < 15 && saved == null; i++)
+                    {
+                        Thread.Sleep(200);
+                        using (var db = new aviatorContext()) saved = db.Positions.OrderBy(p => p.Id).Skip(before).FirstOrDefault();
+                    }
                     Assert.Equal(47.463, (double)saved.Latitude, 3);
 
                     long acfId;
