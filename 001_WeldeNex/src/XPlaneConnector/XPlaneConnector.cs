@@ -20,7 +20,6 @@ namespace XPlaneConnector
         {
             public DataRefElement Element;
             public Action<DataRefElement> Callback;
-            public int Frequency;
             public int CharIndex = -1;   // the character a string subscription's index reads
             public char[] Chars;         // shared by the indexes of one string subscription
             public bool Received;
@@ -80,7 +79,7 @@ namespace XPlaneConnector
         {
             var element = new DataRefElement { DataRef = dataref, ArraySize = 1 };
             int index = Interlocked.Increment(ref lastIndex);
-            subscriptions[index] = new Subscription { Element = element, Callback = onchange, Frequency = frequency };
+            subscriptions[index] = new Subscription { Element = element, Callback = onchange };
             SendRref(index, frequency, dataref);
         }
 
@@ -92,7 +91,7 @@ namespace XPlaneConnector
             for (int i = 0; i < size; i++)
             {
                 int index = Interlocked.Increment(ref lastIndex);
-                subscriptions[index] = new Subscription { Element = element, Callback = onchange, Frequency = frequency, CharIndex = i, Chars = chars };
+                subscriptions[index] = new Subscription { Element = element, Callback = onchange, CharIndex = i, Chars = chars };
                 SendRref(index, frequency, dataref + "[" + i + "]");
             }
         }

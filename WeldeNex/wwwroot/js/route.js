@@ -55,8 +55,7 @@ function route_Reload(callback) {
     $.getJSON("/Data/GetRouteWaypoints", function (data) {
         route_ActiveRoute = data || [];
         route_ActiveIndex = 0;
-        route_CalculateRouteLegs();
-        route_BuildWaypointTable();
+        route_BuildWaypointTable();   // which works out the legs
         restartMap();
         if (callback) callback();
     });
