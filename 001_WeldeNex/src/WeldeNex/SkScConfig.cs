@@ -55,8 +55,8 @@ namespace WeldeNex
 
         public static int storeId => getInt("WeldeNex:storeId", 0);
         public static string apiHost => getString("WeldeNex:apiHost", "127.0.0.1:9890");
-        /// <summary>Minutes a copy without a pro licence stays linked to X-Plane.</summary>
-        public static int daemonTimeout => getInt("WeldeNex:daemonTimeout", 30);
+        /// <summary>Minutes a copy without a pro licence stays linked to X-Plane; fixed, not a setting.</summary>
+        public const int daemonTimeout = 30;
         public static bool isEGPWSActive => getBool("egpws:active", false);
         public static string elevationEGPWSPath => getString("egpws:path", "");
 
