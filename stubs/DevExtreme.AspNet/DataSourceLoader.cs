@@ -120,7 +120,7 @@ namespace DevExtreme.AspNet.Data
         }
 
         /// <summary>Reads a field of a model object, a dictionary (ExpandoObject) or a JSON object.</summary>
-        public static object GetMember(object item, string name)
+        static object GetMember(object item, string name)
         {
             if (item == null || string.IsNullOrEmpty(name)) return item;
             switch (item)
@@ -138,7 +138,7 @@ namespace DevExtreme.AspNet.Data
         }
 
         /// <summary>Evaluates a DevExtreme filter expression: [field, op, value], [expr, "and"|"or", expr, ...] or ["!", expr].</summary>
-        public static bool Matches(object item, IList filter)
+        static bool Matches(object item, IList filter)
         {
             if (filter.Count == 0) return true;
             var first = Unwrap(filter[0]);

@@ -21,17 +21,17 @@ namespace DevExtreme.AspNet.Mvc
 {
     using DevExtreme.AspNet.Mvc.Builders;
 
-    public enum SortOrder { Asc, Desc }
-    public enum SummaryType { Avg, Count, Custom, Max, Min, Sum }
-    public enum GridEditMode { Batch, Cell, Form, Popup, Row }
-    public enum HorizontalAlignment { Center, Left, Right }
-    public enum VerticalEdge { Bottom, Top }
-    public enum ToolbarItemLocation { After, Before, Center }
-    public enum DateBoxType { Date, Datetime, Time }
-    public enum DateBoxPickerType { Calendar, List, Native, Rollers }
-    public enum FileManagerSelectionMode { Multiple, Single }
-    public enum GaugeIndicatorType { RectangleNeedle, RangeBar, TriangleMarker, TextCloud, TriangleNeedle, TwoColorNeedle }
-    public enum ListItemDeleteMode { Context, SlideButton, SlideItem, Static, Swipe, Toggle }
+    public enum SortOrder { Asc }
+    public enum SummaryType { Count }
+    public enum GridEditMode { Popup, Row }
+    public enum HorizontalAlignment { Center, Right }
+    public enum VerticalEdge { Bottom }
+    public enum ToolbarItemLocation { After }
+    public enum DateBoxType { Date }
+    public enum DateBoxPickerType { Rollers }
+    public enum FileManagerSelectionMode { Multiple }
+    public enum GaugeIndicatorType { RectangleNeedle, TriangleMarker }
+    public enum ListItemDeleteMode { Toggle }
 
     /// <summary>A JavaScript expression written as it is.</summary>
     public class JS
@@ -162,8 +162,6 @@ namespace DevExtreme.AspNet.Mvc
 
         OptionsBuilder<T> Nested<TBuilder>(string name, Action<TBuilder> configure, TBuilder child) where TBuilder : OptionsBuilder
         {
-            // a null value (a view's dynamic Model) binds to this overload at run time
-            if (configure == null) return Set(name, null);
             configure(child);
             return Set(name, child);
         }
@@ -266,201 +264,106 @@ namespace DevExtreme.AspNet.Mvc
 
         // plain options: a value, or an object of options
         public OptionsBuilder<T> Alignment(object value) => Set("Alignment", value);
-        public OptionsBuilder<T> Alignment(Action<OptionsBuilder<T>> configure) => Nested("Alignment", configure);
         public OptionsBuilder<T> AllowDeleting(object value) => Set("AllowDeleting", value);
-        public OptionsBuilder<T> AllowDeleting(Action<OptionsBuilder<T>> configure) => Nested("AllowDeleting", configure);
         public OptionsBuilder<T> AllowEditing(object value) => Set("AllowEditing", value);
-        public OptionsBuilder<T> AllowEditing(Action<OptionsBuilder<T>> configure) => Nested("AllowEditing", configure);
         public OptionsBuilder<T> AllowFiltering(object value) => Set("AllowFiltering", value);
-        public OptionsBuilder<T> AllowFiltering(Action<OptionsBuilder<T>> configure) => Nested("AllowFiltering", configure);
         public OptionsBuilder<T> AllowItemDeleting(object value) => Set("AllowItemDeleting", value);
-        public OptionsBuilder<T> AllowItemDeleting(Action<OptionsBuilder<T>> configure) => Nested("AllowItemDeleting", configure);
         public OptionsBuilder<T> AllowSorting(object value) => Set("AllowSorting", value);
-        public OptionsBuilder<T> AllowSorting(Action<OptionsBuilder<T>> configure) => Nested("AllowSorting", configure);
         public OptionsBuilder<T> AllowUpdating(object value) => Set("AllowUpdating", value);
-        public OptionsBuilder<T> AllowUpdating(Action<OptionsBuilder<T>> configure) => Nested("AllowUpdating", configure);
         public OptionsBuilder<T> AllowedFileExtensions(object value) => Set("AllowedFileExtensions", value);
-        public OptionsBuilder<T> AllowedFileExtensions(Action<OptionsBuilder<T>> configure) => Nested("AllowedFileExtensions", configure);
         public OptionsBuilder<T> AutoExpandAll(object value) => Set("AutoExpandAll", value);
-        public OptionsBuilder<T> AutoExpandAll(Action<OptionsBuilder<T>> configure) => Nested("AutoExpandAll", configure);
         public OptionsBuilder<T> Caption(object value) => Set("Caption", value);
-        public OptionsBuilder<T> Caption(Action<OptionsBuilder<T>> configure) => Nested("Caption", configure);
         public OptionsBuilder<T> CloseOnOutsideClick(object value) => Set("CloseOnOutsideClick", value);
-        public OptionsBuilder<T> CloseOnOutsideClick(Action<OptionsBuilder<T>> configure) => Nested("CloseOnOutsideClick", configure);
         public OptionsBuilder<T> ColCount(object value) => Set("ColCount", value);
-        public OptionsBuilder<T> ColCount(Action<OptionsBuilder<T>> configure) => Nested("ColCount", configure);
         public OptionsBuilder<T> Color(object value) => Set("Color", value);
-        public OptionsBuilder<T> Color(Action<OptionsBuilder<T>> configure) => Nested("Color", configure);
         public OptionsBuilder<T> DisplayExpr(object value) => Set("DisplayExpr", value);
-        public OptionsBuilder<T> DisplayExpr(Action<OptionsBuilder<T>> configure) => Nested("DisplayExpr", configure);
         public OptionsBuilder<T> DisplayFormat(object value) => Set("DisplayFormat", value);
-        public OptionsBuilder<T> DisplayFormat(Action<OptionsBuilder<T>> configure) => Nested("DisplayFormat", configure);
         public OptionsBuilder<T> DragEnabled(object value) => Set("DragEnabled", value);
-        public OptionsBuilder<T> DragEnabled(Action<OptionsBuilder<T>> configure) => Nested("DragEnabled", configure);
-        public OptionsBuilder<T> Editing(object value) => Set("Editing", value);
         public OptionsBuilder<T> Editing(Action<OptionsBuilder<T>> configure) => Nested("Editing", configure);
         public OptionsBuilder<T> Enabled(object value) => Set("Enabled", value);
-        public OptionsBuilder<T> Enabled(Action<OptionsBuilder<T>> configure) => Nested("Enabled", configure);
         public OptionsBuilder<T> EndAngle(object value) => Set("EndAngle", value);
-        public OptionsBuilder<T> EndAngle(Action<OptionsBuilder<T>> configure) => Nested("EndAngle", configure);
         public OptionsBuilder<T> EndValue(object value) => Set("EndValue", value);
-        public OptionsBuilder<T> EndValue(Action<OptionsBuilder<T>> configure) => Nested("EndValue", configure);
-        public OptionsBuilder<T> FilterRow(object value) => Set("FilterRow", value);
         public OptionsBuilder<T> FilterRow(Action<OptionsBuilder<T>> configure) => Nested("FilterRow", configure);
         public OptionsBuilder<T> FocusStateEnabled(object value) => Set("FocusStateEnabled", value);
-        public OptionsBuilder<T> FocusStateEnabled(Action<OptionsBuilder<T>> configure) => Nested("FocusStateEnabled", configure);
         public OptionsBuilder<T> FocusedRowEnabled(object value) => Set("FocusedRowEnabled", value);
-        public OptionsBuilder<T> FocusedRowEnabled(Action<OptionsBuilder<T>> configure) => Nested("FocusedRowEnabled", configure);
-        public OptionsBuilder<T> Font(object value) => Set("Font", value);
         public OptionsBuilder<T> Font(Action<OptionsBuilder<T>> configure) => Nested("Font", configure);
         public OptionsBuilder<T> FormData(object value) => Set("FormData", value);
-        public OptionsBuilder<T> FormData(Action<OptionsBuilder<T>> configure) => Nested("FormData", configure);
-        public OptionsBuilder<T> FormItem(object value) => Set("FormItem", value);
         public OptionsBuilder<T> FormItem(Action<OptionsBuilder<T>> configure) => Nested("FormItem", configure);
         public OptionsBuilder<T> Format(object value) => Set("Format", value);
-        public OptionsBuilder<T> Format(Action<OptionsBuilder<T>> configure) => Nested("Format", configure);
-        public OptionsBuilder<T> Geometry(object value) => Set("Geometry", value);
         public OptionsBuilder<T> Geometry(Action<OptionsBuilder<T>> configure) => Nested("Geometry", configure);
-        public OptionsBuilder<T> GroupPanel(object value) => Set("GroupPanel", value);
         public OptionsBuilder<T> GroupPanel(Action<OptionsBuilder<T>> configure) => Nested("GroupPanel", configure);
         public OptionsBuilder<T> Grouped(object value) => Set("Grouped", value);
-        public OptionsBuilder<T> Grouped(Action<OptionsBuilder<T>> configure) => Nested("Grouped", configure);
-        public OptionsBuilder<T> Grouping(object value) => Set("Grouping", value);
         public OptionsBuilder<T> Grouping(Action<OptionsBuilder<T>> configure) => Nested("Grouping", configure);
-        public OptionsBuilder<T> HeaderFilter(object value) => Set("HeaderFilter", value);
         public OptionsBuilder<T> HeaderFilter(Action<OptionsBuilder<T>> configure) => Nested("HeaderFilter", configure);
         public OptionsBuilder<T> Height(object value) => Set("Height", value);
-        public OptionsBuilder<T> Height(Action<OptionsBuilder<T>> configure) => Nested("Height", configure);
         public OptionsBuilder<T> HorizontalAlignment(object value) => Set("HorizontalAlignment", value);
-        public OptionsBuilder<T> HorizontalAlignment(Action<OptionsBuilder<T>> configure) => Nested("HorizontalAlignment", configure);
         public OptionsBuilder<T> Icon(object value) => Set("Icon", value);
-        public OptionsBuilder<T> Icon(Action<OptionsBuilder<T>> configure) => Nested("Icon", configure);
         public OptionsBuilder<T> ItemDeleteMode(object value) => Set("ItemDeleteMode", value);
-        public OptionsBuilder<T> ItemDeleteMode(Action<OptionsBuilder<T>> configure) => Nested("ItemDeleteMode", configure);
         public OptionsBuilder<T> KeyExpr(object value) => Set("KeyExpr", value);
-        public OptionsBuilder<T> KeyExpr(Action<OptionsBuilder<T>> configure) => Nested("KeyExpr", configure);
-        public OptionsBuilder<T> Label(object value) => Set("Label", value);
         public OptionsBuilder<T> Label(Action<OptionsBuilder<T>> configure) => Nested("Label", configure);
         public OptionsBuilder<T> Location(object value) => Set("Location", value);
-        public OptionsBuilder<T> Location(Action<OptionsBuilder<T>> configure) => Nested("Location", configure);
-        public OptionsBuilder<T> Lookup(object value) => Set("Lookup", value);
         public OptionsBuilder<T> Lookup(Action<OptionsBuilder<T>> configure) => Nested("Lookup", configure);
-        public OptionsBuilder<T> Margin(object value) => Set("Margin", value);
         public OptionsBuilder<T> Margin(Action<OptionsBuilder<T>> configure) => Nested("Margin", configure);
         public OptionsBuilder<T> MinWidth(object value) => Set("MinWidth", value);
-        public OptionsBuilder<T> MinWidth(Action<OptionsBuilder<T>> configure) => Nested("MinWidth", configure);
         public OptionsBuilder<T> Mode(object value) => Set("Mode", value);
-        public OptionsBuilder<T> Mode(Action<OptionsBuilder<T>> configure) => Nested("Mode", configure);
         public OptionsBuilder<T> Offset(object value) => Set("Offset", value);
-        public OptionsBuilder<T> Offset(Action<OptionsBuilder<T>> configure) => Nested("Offset", configure);
         public OptionsBuilder<T> OnClick(object value) => Set("OnClick", value);
-        public OptionsBuilder<T> OnClick(Action<OptionsBuilder<T>> configure) => Nested("OnClick", configure);
         public OptionsBuilder<T> OnContentReady(object value) => Set("OnContentReady", value);
-        public OptionsBuilder<T> OnContentReady(Action<OptionsBuilder<T>> configure) => Nested("OnContentReady", configure);
         public OptionsBuilder<T> OnFocusedRowChanged(object value) => Set("OnFocusedRowChanged", value);
-        public OptionsBuilder<T> OnFocusedRowChanged(Action<OptionsBuilder<T>> configure) => Nested("OnFocusedRowChanged", configure);
         public OptionsBuilder<T> OnHidden(object value) => Set("OnHidden", value);
-        public OptionsBuilder<T> OnHidden(Action<OptionsBuilder<T>> configure) => Nested("OnHidden", configure);
         public OptionsBuilder<T> OnItemClick(object value) => Set("OnItemClick", value);
-        public OptionsBuilder<T> OnItemClick(Action<OptionsBuilder<T>> configure) => Nested("OnItemClick", configure);
         public OptionsBuilder<T> OnItemDeleted(object value) => Set("OnItemDeleted", value);
-        public OptionsBuilder<T> OnItemDeleted(Action<OptionsBuilder<T>> configure) => Nested("OnItemDeleted", configure);
         public OptionsBuilder<T> OnOptionChanged(object value) => Set("OnOptionChanged", value);
-        public OptionsBuilder<T> OnOptionChanged(Action<OptionsBuilder<T>> configure) => Nested("OnOptionChanged", configure);
         public OptionsBuilder<T> OnRowClick(object value) => Set("OnRowClick", value);
-        public OptionsBuilder<T> OnRowClick(Action<OptionsBuilder<T>> configure) => Nested("OnRowClick", configure);
         public OptionsBuilder<T> OnSelectedFileOpened(object value) => Set("OnSelectedFileOpened", value);
-        public OptionsBuilder<T> OnSelectedFileOpened(Action<OptionsBuilder<T>> configure) => Nested("OnSelectedFileOpened", configure);
         public OptionsBuilder<T> OnSelectionChanged(object value) => Set("OnSelectionChanged", value);
-        public OptionsBuilder<T> OnSelectionChanged(Action<OptionsBuilder<T>> configure) => Nested("OnSelectionChanged", configure);
         public OptionsBuilder<T> OnValueChanged(object value) => Set("OnValueChanged", value);
-        public OptionsBuilder<T> OnValueChanged(Action<OptionsBuilder<T>> configure) => Nested("OnValueChanged", configure);
         public OptionsBuilder<T> PageSize(object value) => Set("PageSize", value);
-        public OptionsBuilder<T> PageSize(Action<OptionsBuilder<T>> configure) => Nested("PageSize", configure);
         public OptionsBuilder<T> Paginate(object value) => Set("Paginate", value);
-        public OptionsBuilder<T> Paginate(Action<OptionsBuilder<T>> configure) => Nested("Paginate", configure);
-        public OptionsBuilder<T> Paging(object value) => Set("Paging", value);
         public OptionsBuilder<T> Paging(Action<OptionsBuilder<T>> configure) => Nested("Paging", configure);
-        public OptionsBuilder<T> Permissions(object value) => Set("Permissions", value);
         public OptionsBuilder<T> Permissions(Action<OptionsBuilder<T>> configure) => Nested("Permissions", configure);
         public OptionsBuilder<T> PickerType(object value) => Set("PickerType", value);
-        public OptionsBuilder<T> PickerType(Action<OptionsBuilder<T>> configure) => Nested("PickerType", configure);
-        public OptionsBuilder<T> Popup(object value) => Set("Popup", value);
         public OptionsBuilder<T> Popup(Action<OptionsBuilder<T>> configure) => Nested("Popup", configure);
-        public OptionsBuilder<T> RangeContainer(object value) => Set("RangeContainer", value);
         public OptionsBuilder<T> RangeContainer(Action<OptionsBuilder<T>> configure) => Nested("RangeContainer", configure);
         public OptionsBuilder<T> ReadOnly(object value) => Set("ReadOnly", value);
-        public OptionsBuilder<T> ReadOnly(Action<OptionsBuilder<T>> configure) => Nested("ReadOnly", configure);
         public OptionsBuilder<T> RemoteOperations(object value) => Set("RemoteOperations", value);
-        public OptionsBuilder<T> RemoteOperations(Action<OptionsBuilder<T>> configure) => Nested("RemoteOperations", configure);
         public OptionsBuilder<T> ResizeEnabled(object value) => Set("ResizeEnabled", value);
-        public OptionsBuilder<T> ResizeEnabled(Action<OptionsBuilder<T>> configure) => Nested("ResizeEnabled", configure);
         public OptionsBuilder<T> RowAlternationEnabled(object value) => Set("RowAlternationEnabled", value);
-        public OptionsBuilder<T> RowAlternationEnabled(Action<OptionsBuilder<T>> configure) => Nested("RowAlternationEnabled", configure);
         public OptionsBuilder<T> SearchEnabled(object value) => Set("SearchEnabled", value);
-        public OptionsBuilder<T> SearchEnabled(Action<OptionsBuilder<T>> configure) => Nested("SearchEnabled", configure);
         public OptionsBuilder<T> SearchExpr(object value) => Set("SearchExpr", value);
-        public OptionsBuilder<T> SearchExpr(Action<OptionsBuilder<T>> configure) => Nested("SearchExpr", configure);
         public OptionsBuilder<T> SelectionMode(object value) => Set("SelectionMode", value);
-        public OptionsBuilder<T> SelectionMode(Action<OptionsBuilder<T>> configure) => Nested("SelectionMode", configure);
         public OptionsBuilder<T> Shading(object value) => Set("Shading", value);
-        public OptionsBuilder<T> Shading(Action<OptionsBuilder<T>> configure) => Nested("Shading", configure);
         public OptionsBuilder<T> ShowBorders(object value) => Set("ShowBorders", value);
-        public OptionsBuilder<T> ShowBorders(Action<OptionsBuilder<T>> configure) => Nested("ShowBorders", configure);
         public OptionsBuilder<T> ShowCloseButton(object value) => Set("ShowCloseButton", value);
-        public OptionsBuilder<T> ShowCloseButton(Action<OptionsBuilder<T>> configure) => Nested("ShowCloseButton", configure);
         public OptionsBuilder<T> ShowColumnLines(object value) => Set("ShowColumnLines", value);
-        public OptionsBuilder<T> ShowColumnLines(Action<OptionsBuilder<T>> configure) => Nested("ShowColumnLines", configure);
         public OptionsBuilder<T> ShowOperationChooser(object value) => Set("ShowOperationChooser", value);
-        public OptionsBuilder<T> ShowOperationChooser(Action<OptionsBuilder<T>> configure) => Nested("ShowOperationChooser", configure);
         public OptionsBuilder<T> ShowRowLines(object value) => Set("ShowRowLines", value);
-        public OptionsBuilder<T> ShowRowLines(Action<OptionsBuilder<T>> configure) => Nested("ShowRowLines", configure);
         public OptionsBuilder<T> ShowTitle(object value) => Set("ShowTitle", value);
-        public OptionsBuilder<T> ShowTitle(Action<OptionsBuilder<T>> configure) => Nested("ShowTitle", configure);
         public OptionsBuilder<T> Size(object value) => Set("Size", value);
         public OptionsBuilder<T> Size(Action<OptionsBuilder<T>> configure) => Nested("Size", configure);
         public OptionsBuilder<T> SortOrder(object value) => Set("SortOrder", value);
-        public OptionsBuilder<T> SortOrder(Action<OptionsBuilder<T>> configure) => Nested("SortOrder", configure);
         public OptionsBuilder<T> StartAngle(object value) => Set("StartAngle", value);
-        public OptionsBuilder<T> StartAngle(Action<OptionsBuilder<T>> configure) => Nested("StartAngle", configure);
         public OptionsBuilder<T> StartValue(object value) => Set("StartValue", value);
-        public OptionsBuilder<T> StartValue(Action<OptionsBuilder<T>> configure) => Nested("StartValue", configure);
-        public OptionsBuilder<T> SubvalueIndicator(object value) => Set("SubvalueIndicator", value);
         public OptionsBuilder<T> SubvalueIndicator(Action<OptionsBuilder<T>> configure) => Nested("SubvalueIndicator", configure);
         public OptionsBuilder<T> Subvalues(object value) => Set("Subvalues", value);
-        public OptionsBuilder<T> Subvalues(Action<OptionsBuilder<T>> configure) => Nested("Subvalues", configure);
-        public OptionsBuilder<T> Summary(object value) => Set("Summary", value);
         public OptionsBuilder<T> Summary(Action<OptionsBuilder<T>> configure) => Nested("Summary", configure);
         public OptionsBuilder<T> SummaryType(object value) => Set("SummaryType", value);
-        public OptionsBuilder<T> SummaryType(Action<OptionsBuilder<T>> configure) => Nested("SummaryType", configure);
         public OptionsBuilder<T> SwipeEnabled(object value) => Set("SwipeEnabled", value);
-        public OptionsBuilder<T> SwipeEnabled(Action<OptionsBuilder<T>> configure) => Nested("SwipeEnabled", configure);
         public OptionsBuilder<T> Text(object value) => Set("Text", value);
         public OptionsBuilder<T> Text(Action<OptionsBuilder<T>> configure) => Nested("Text", configure);
-        public OptionsBuilder<T> Tick(object value) => Set("Tick", value);
         public OptionsBuilder<T> Tick(Action<OptionsBuilder<T>> configure) => Nested("Tick", configure);
         public OptionsBuilder<T> TickInterval(object value) => Set("TickInterval", value);
-        public OptionsBuilder<T> TickInterval(Action<OptionsBuilder<T>> configure) => Nested("TickInterval", configure);
         public OptionsBuilder<T> Title(object value) => Set("Title", value);
         public OptionsBuilder<T> Title(Action<OptionsBuilder<T>> configure) => Nested("Title", configure);
-        public OptionsBuilder<T> Toolbar(object value) => Set("Toolbar", value);
         public OptionsBuilder<T> Toolbar(Action<OptionsBuilder<T>> configure) => Nested("Toolbar", configure);
         public OptionsBuilder<T> Top(object value) => Set("Top", value);
-        public OptionsBuilder<T> Top(Action<OptionsBuilder<T>> configure) => Nested("Top", configure);
         public OptionsBuilder<T> Type(object value) => Set("Type", value);
-        public OptionsBuilder<T> Type(Action<OptionsBuilder<T>> configure) => Nested("Type", configure);
         public OptionsBuilder<T> Value(object value) => Set("Value", value);
-        public OptionsBuilder<T> Value(Action<OptionsBuilder<T>> configure) => Nested("Value", configure);
         public OptionsBuilder<T> ValueExpr(object value) => Set("ValueExpr", value);
-        public OptionsBuilder<T> ValueExpr(Action<OptionsBuilder<T>> configure) => Nested("ValueExpr", configure);
-        public OptionsBuilder<T> ValueIndicator(object value) => Set("ValueIndicator", value);
         public OptionsBuilder<T> ValueIndicator(Action<OptionsBuilder<T>> configure) => Nested("ValueIndicator", configure);
         public OptionsBuilder<T> VerticalAlignment(object value) => Set("VerticalAlignment", value);
-        public OptionsBuilder<T> VerticalAlignment(Action<OptionsBuilder<T>> configure) => Nested("VerticalAlignment", configure);
         public OptionsBuilder<T> Visible(object value) => Set("Visible", value);
-        public OptionsBuilder<T> Visible(Action<OptionsBuilder<T>> configure) => Nested("Visible", configure);
         public OptionsBuilder<T> Width(object value) => Set("Width", value);
-        public OptionsBuilder<T> Width(Action<OptionsBuilder<T>> configure) => Nested("Width", configure);
     }
 
     public static class HtmlHelperExtensions

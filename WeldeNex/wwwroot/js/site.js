@@ -31,7 +31,6 @@ function sendSocket(message) {
 function sendXPCommand(cmd) { sendSocket({ type: "xpcommand", text: cmd }); }
 function sendXPCommandArray(list) { (list || []).forEach(sendXPCommand); }
 function sendXPSetValue(dataref, value) { sendSocket({ type: "xpsetvalue", dataref: dataref, value: value }); }
-function sendXPSetStrValue(dataref, value) { sendSocket({ type: "xpsetstrvalue", dataref: dataref, value: value }); }
 function sendXP_PLANEVIEW(name) { sendSocket({ type: "PLANEVIEW", view_name: name }); }
 function sendXP_PRELAPT(icao) { sendSocket({ type: "PRELAPT", airport: icao }); }
 function sendXP_PREL(posId) { sendSocket({ type: "PREL", pos_id: posId }); }
@@ -39,7 +38,6 @@ function sendXP_PRELXY(lat, lon, heading, altitudeFt, speedKts) {
     sendSocket({ type: "PRELXY", pos_lat: lat, pos_lon: lon, pos_heading: heading, pos_altitude: altitudeFt, pos_speed: speedKts });
 }
 function sendXP_ACFN(acfId) { sendSocket({ type: "ACFN", acf_id: acfId }); }
-function sendXP_ACPR(acfId, posId) { sendSocket({ type: "ACPR", acf_id: acfId, pos_id: posId }); }
 function sendXP_FPOS(position) { sendSocket($.extend({ type: "FPOS" }, position)); }
 function sendXP_SLIV() { sendSocket({ type: "SLIV" }); }
 function sendXP_SCRS() { sendSocket({ type: "SCRS" }); }

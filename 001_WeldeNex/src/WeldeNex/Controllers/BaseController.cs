@@ -45,6 +45,7 @@ namespace WeldeNex.Controllers
         }
 
         /// <summary>Renders the view at an absolute path, without layout, with model as its Model.</summary>
+        [NonAction]
         public async Task<string> RenderViewToStringAsync(string viewPath, object model)
         {
             var engine = HttpContext.RequestServices.GetRequiredService<ICompositeViewEngine>();
