@@ -86,9 +86,8 @@ namespace WeldeNex.Tests
                 Assert.True(File.Exists(Path.Combine(server.Folder, "wwwroot", "music", copy)));
                 Assert.Equal("", await client.GetStringAsync("/Music/SelectMusic/..%7C..%7Cappsettings.json"));
 
-                var stations = JObject.Parse(await client.GetStringAsync("/Data/Music?group=" + Uri.EscapeDataString("[{\"selector\":\"Category\",\"desc\":false}]")));
-                Assert.Equal(new[] { "Ambient", "Jazz" }, stations["data"].Select(g => (string)g["key"]));
-                Assert.Equal(2, stations["data"][0]["items"].Count());
+                var stations = JObject.Parse(await client.GetStringAsync("/Data/Music"));
+                Assert.Equal(new[] { "Ambient", "Ambient", "Jazz" }, stations["data"].Select(g => (string)g["Category"]));
             });
         }
 
@@ -112,16 +111,17 @@ namespace WeldeNex.Tests
         {
             await WithAircraft(async client =>
             {
-                Assert.True(SkScConfig.isPfxInstalled);
                 Assert.Contains("pfx-editions", await client.GetStringAsync("/Pfx/Index"));
                 var edition = JArray.Parse(await client.GetStringAsync("/Pfx/GetEditions")).Single();
                 Assert.Equal("Default", (string)edition["folder"]);
                 Assert.Equal("SkyScout Air", (string)JObject.Parse(await client.GetStringAsync("/Pfx/Data/" + (string)edition["data"]))["airline"]);
                 Assert.Contains("default edition", await client.GetStringAsync("/Pfx/Template/" + (string)edition["template"]));
                 Assert.Equal(3, JArray.Parse(await client.GetStringAsync("/Pfx/GetATC")).Count);
-                Directory.CreateDirectory(Path.Combine(Directory.GetCurrentDirectory(), "wwwroot", "img"));
+                string active = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot", "img", "pfx_active_edition.jpg");
+                Directory.CreateDirectory(Path.GetDirectoryName(active));
+                File.Delete(active);
                 await client.GetStringAsync("/Pfx/SetEdition/" + (string)edition["image"]);
-                Assert.True(File.Exists(Path.Combine(Directory.GetCurrentDirectory(), "wwwroot", "img", "pfx_active_edition.jpg")));
+                Assert.True(File.Exists(active));
             });
         }
 

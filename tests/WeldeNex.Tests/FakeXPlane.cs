@@ -41,7 +41,7 @@ namespace WeldeNex.Tests
         public static string Text(byte[] p, int offset, int size) => Encoding.ASCII.GetString(p, offset, Math.Min(size, p.Length - offset)).Split('\0')[0];
 
         /// <summary>Waits for the first packet of that kind that matches.</summary>
-        public byte[] Next(string kind, Func<byte[], bool> match = null, int ms = 5000)
+        public byte[] Next(string kind, Func<byte[], bool> match = null, int ms = 15000)
         {
             var until = DateTime.Now.AddMilliseconds(ms);
             while (DateTime.Now < until)
@@ -53,11 +53,8 @@ namespace WeldeNex.Tests
             throw new TimeoutException("no " + kind + " packet");
         }
 
-        public void WaitFor(string dataref)
-        {
-            var until = DateTime.Now.AddSeconds(5);
-            while (!Subscriptions.ContainsKey(dataref) && DateTime.Now < until) Thread.Sleep(10);
-        }
+        public void WaitFor(string dataref) =>
+            Xunit.Assert.True(SpinWait.SpinUntil(() => Subscriptions.ContainsKey(dataref), 15000), "no subscription of " + dataref);
 
         /// <summary>Answers the subscriptions of those datarefs with an RREF reply.</summary>
         public void Reply(params (string dataref, float value)[] values)

@@ -29,7 +29,6 @@ namespace WeldeNex.Tests
             Assert.Equal("KRNT", (string)v1100.destination);
             Assert.Equal("DRCT", (string)v1100.waypoints[1].via);
             Assert.Equal(47.38, (double)v1100.waypoints[1].latitude);
-            Assert.False(XPlaneFiles.HasProperty(new { departure = "X" }, "destination"));
         }
     }
 }

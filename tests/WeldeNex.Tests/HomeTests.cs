@@ -48,6 +48,9 @@ namespace WeldeNex.Tests
                 Assert.Equal("Robinson R22 Beta II", XPInterface.data["aviator/aircraft/name"].Data);
                 Assert.Equal("R22", XPInterface.data["aviator/aircraft/acf_filename"].Data);
                 Assert.Equal("1", XPInterface.data["aviator/aircraft/helicopter"].Data);
+                response = await client.GetAsync("/Home/SelectPlane/999?mode=PFD");
+                Assert.Equal("/PFD", response.Headers.Location.OriginalString);
+                Assert.Equal("R22", XPInterface.data["aviator/aircraft/acf_filename"].Data);
 
                 XPInterface.data["sim/aircraft/view/acf_ICAO"] = new DataRefElement { DataRef = "sim/aircraft/view/acf_ICAO", Data = "C172", ArraySize = 40 };
                 var picker = await client.GetStringAsync("/Home/SelectPlane?mode=MFD");
@@ -63,9 +66,6 @@ namespace WeldeNex.Tests
                 response = await client.GetAsync("/Home/SelectPlane?mode=XPD");
                 Assert.Equal("/XPD", response.Headers.Location.OriginalString);
                 Assert.Equal("Cessna_172SP_G1000", XPInterface.data["aviator/aircraft/acf_filename"].Data);
-
-                response = await client.GetAsync("/Home/SelectPlane/999?mode=PFD");
-                Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             }
             finally
             {

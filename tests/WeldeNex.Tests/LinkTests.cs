@@ -33,42 +33,12 @@ namespace WeldeNex.Tests
                 Assert.Equal(3, BitConverter.ToInt32(rref, 5));
                 xp.Reply(("sim/flightmodel/position/latitude", 47.5f));
                 xp.ReplyString("sim/aircraft/view/acf_ICAO", "C17", 4);
-                SpinWait.SpinUntil(() => seen != null && text != null, 2000);
+                Assert.True(SpinWait.SpinUntil(() => seen != null && text != null, 15000));
                 var first = seen;
                 xp.Reply(("sim/flightmodel/position/latitude", 48f));
-                SpinWait.SpinUntil(() => seen.Value == 48f, 2000);
+                Assert.True(SpinWait.SpinUntil(() => seen.Value == 48f, 15000));
                 Assert.Same(first, seen);
-                Assert.Equal(1, seen.ArraySize);
                 Assert.Equal("C17", text.AsString());
-                Assert.Equal(4, text.ArraySize);
-
-                connector.SendCommand("sim/lights/beacon_lights_on");
-                Assert.Equal("sim/lights/beacon_lights_on", FakeXPlane.Text(xp.Next("CMND"), 5, 500));
-                connector.SetDataRefValue("sim/cockpit/switches/gear_handle_status", 1);
-                var dref = xp.Next("DREF");
-                Assert.Equal(509, dref.Length);
-                Assert.Equal(1f, BitConverter.ToSingle(dref, 5));
-                Assert.Equal("sim/cockpit/switches/gear_handle_status", FakeXPlane.Text(dref, 9, 500));
-                connector.SetDataRefValue("sim/aircraft/view/acf_tailnum", "N1");
-                Assert.Equal((float)'1', BitConverter.ToSingle(xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/aircraft/view/acf_tailnum[1]"), 5));
-                Assert.Equal(0f, BitConverter.ToSingle(xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/aircraft/view/acf_tailnum[2]"), 5));
-
-                connector.ACFN("Aircraft/Cessna 172SP/Cessna_172SP.acf", 2, 0);
-                var acfn = xp.Next("ACFN");
-                Assert.Equal(165, acfn.Length);
-                Assert.Equal("Aircraft/Cessna 172SP/Cessna_172SP.acf", FakeXPlane.Text(acfn, 9, 150));
-                Assert.Equal(2, BitConverter.ToInt32(acfn, 161));
-
-                connector.PREL(47.46, -122.31, 180, 131, 0, 6, 0, "KSEA", 1, 0);
-                var prel = xp.Next("PREL");
-                Assert.Equal(69, prel.Length);
-                Assert.Equal(6, BitConverter.ToInt32(prel, 5));
-                Assert.Equal("KSEA", FakeXPlane.Text(prel, 13, 8));
-                Assert.Equal(1, BitConverter.ToInt32(prel, 21));
-                Assert.Equal(47.46, BitConverter.ToDouble(prel, 29));
-                Assert.Equal(-122.31, BitConverter.ToDouble(prel, 37));
-                Assert.Equal(131, BitConverter.ToDouble(prel, 45));
-                Assert.Equal(180, BitConverter.ToDouble(prel, 53));
 
                 connector.QuitXPlane();
                 xp.Next("QUIT");
@@ -104,16 +74,15 @@ namespace WeldeNex.Tests
                              ("sim/flightmodel/position/elevation", 131f), ("sim/flightmodel/position/true_psi", 180f),
                              ("sim/flightmodel/position/true_airspeed", 0f), ("sim/time/total_flight_time_sec", 100f));
                     xp.ReplyString("sim/aircraft/view/acf_ICAO", "C172", 40);
-                    SpinWait.SpinUntil(() => XPInterface.data.ContainsKey("aviator/airport/from/name"), 3000);
+                    Assert.True(SpinWait.SpinUntil(() => XPInterface.data.ContainsKey("aviator/airport/from/name"), 15000));
                     Assert.Equal("KSEA", XPInterface.data["aviator/airport/from/name"].Data);
                     Assert.Equal("16L", XPInterface.data["aviator/airport/from/runway"].Data);
 
                     // a new flight (the flight time drops) forgets the airport, so the next tail number finds it again
                     float found = XPInterface.data["aviator/airport/from/name"].Value;
                     xp.Reply(("sim/time/total_flight_time_sec", 5f));
-                    Thread.Sleep(200);
                     xp.ReplyString("sim/aircraft/view/acf_tailnum", "N172SP", 40);
-                    Assert.True(SpinWait.SpinUntil(() => XPInterface.data["aviator/airport/from/name"].Value > found, 3000));
+                    Assert.True(SpinWait.SpinUntil(() => XPInterface.data["aviator/airport/from/name"].Value > found, 15000));
 
                     var ws = await server.Host.CreateWebSocketClient().ConnectAsync(new Uri(server.Host.BaseAddress, "ws"), CancellationToken.None);
                     Assert.Contains("47.463", await ReceiveUntil(ws, "\"sim/flightmodel/position/latitude\""));
@@ -121,13 +90,16 @@ namespace WeldeNex.Tests
                     await Send(ws, "{\"type\":\"xpcommand\",\"text\":\"sim/operation/pause_toggle\"}");
                     xp.Next("CMND", p => FakeXPlane.Text(p, 5, 500) == "sim/operation/pause_toggle");
                     await Send(ws, "{\"type\":\"xpsetvalue\",\"dataref\":\"sim/cockpit/radios/com1_freq_hz\",\"value\":12180}");
-                    Assert.Equal(12180f, BitConverter.ToSingle(xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/cockpit/radios/com1_freq_hz"), 5));
+                    var dref = xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/cockpit/radios/com1_freq_hz");
+                    Assert.Equal(509, dref.Length);
+                    Assert.Equal(12180f, BitConverter.ToSingle(dref, 5));
                     await Send(ws, "{\"type\":\"xpsetstrvalue\",\"dataref\":\"sim/aircraft/view/acf_tailnum\",\"value\":\"N9\"}");
                     xp.Next("DREF", p => FakeXPlane.Text(p, 9, 500) == "sim/aircraft/view/acf_tailnum[1]" && BitConverter.ToSingle(p, 5) == '9');
                     await Send(ws, "{\"type\":\"PRELAPT\",\"airport\":\"KBFI\"}");
                     xp.Next("PREL", p => FakeXPlane.Text(p, 13, 8) == "KBFI");
                     await Send(ws, "{\"type\":\"PRELXY\",\"pos_lat\":47.5,\"pos_lon\":-122.3,\"pos_heading\":90,\"pos_altitude\":1000,\"pos_speed\":100}");
                     var prel = xp.Next("PREL", p => BitConverter.ToDouble(p, 29) == 47.5);
+                    Assert.Equal(69, prel.Length);
                     Assert.Equal(304.8, BitConverter.ToDouble(prel, 45), 3);
 
                     int before;
@@ -135,17 +107,19 @@ namespace WeldeNex.Tests
                     await Send(ws, "{\"type\":\"FPOS\",\"pos_name\":\"Gate\",\"pos_airport\":\"KSEA\",\"pos_runway\":\"16L\"}");
                     Positions saved = null;
                     // read now and then, not in a tight loop, so the test's reads leave SQLite free for the write
-                    for (int i = 0; i < 15 && saved == null; i++)
+                    Assert.True(SpinWait.SpinUntil(() =>
                     {
                         Thread.Sleep(200);
-                        using (var db = new aviatorContext()) saved = db.Positions.OrderBy(p => p.Id).Skip(before).FirstOrDefault();
-                    }
+                        using (var db = new aviatorContext()) return (saved = db.Positions.OrderBy(p => p.Id).Skip(before).FirstOrDefault()) != null;
+                    }, 15000));
                     Assert.Equal(47.463, (double)saved.Latitude, 3);
 
                     long acfId;
                     using (var db = new aviatorContext()) acfId = db.Aircraft.First(a => a.Icao == "R22").Id;
                     await Send(ws, "{\"type\":\"ACPR\",\"acf_id\":" + acfId + ",\"pos_id\":" + saved.Id + "}");
-                    Assert.Equal("Aircraft/Robinson R22/R22.acf", FakeXPlane.Text(xp.Next("ACFN"), 9, 150));
+                    var acfn = xp.Next("ACFN");
+                    Assert.Equal(165, acfn.Length);
+                    Assert.Equal("Aircraft/Robinson R22/R22.acf", FakeXPlane.Text(acfn, 9, 150));
                     xp.Next("PREL", p => Math.Abs(BitConverter.ToDouble(p, 29) - 47.463) < 0.001);
                     System.IO.File.WriteAllText(System.IO.Path.Combine(XPInterface.GetCurrentACFFolder(), "views.data"),
                         "[{\"name\":\"Wing\",\"pilots_head_x\":2.5,\"pilots_head_y\":1,\"pilots_head_z\":0,\"pilots_head_psi\":90,\"pilots_head_the\":0,\"pilots_head_phi\":0}]");

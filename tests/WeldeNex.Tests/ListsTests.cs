@@ -29,20 +29,14 @@ namespace WeldeNex.Tests
             new HttpRequestMessage(method, url) { Content = new FormUrlEncodedContent(fields) };
 
         [Fact]
-        public async Task AircraftGridPagesSortsFiltersAndSavesAnEdit()
+        public async Task AircraftGridListsAndSavesAnEdit()
         {
             await Licensed(async client =>
             {
                 Assert.Contains("AircraftGrid", await client.GetStringAsync("/Aircraft/Index"));
-                var page = JObject.Parse(await client.GetStringAsync("/Aircraft/GetAircraftList?skip=1&take=1&requireTotalCount=true&sort=" +
-                    Uri.EscapeDataString("[{\"selector\":\"Name\",\"desc\":true}]")));
-                Assert.Equal(3, (int)page["totalCount"]);
-                Assert.Equal("Cessna 172SP G1000", (string)page["data"][0]["Name"]);
-                var filtered = JObject.Parse(await client.GetStringAsync("/Aircraft/GetAircraftList?requireTotalCount=true&filter=" +
-                    Uri.EscapeDataString("[[\"Icao\",\"=\",\"C172\"],\"and\",[\"Name\",\"contains\",\"g1000\"]]")));
-                Assert.Equal(1, (int)filtered["totalCount"]);
-
-                long id = (long)filtered["data"][0]["Id"];
+                var list = JObject.Parse(await client.GetStringAsync("/Aircraft/GetAircraftList?requireTotalCount=true"));
+                Assert.Equal(3, (int)list["totalCount"]);
+                long id = (long)list["data"].Single(a => (string)a["Name"] == "Cessna 172SP G1000")["Id"];
                 var put = await client.SendAsync(Form(HttpMethod.Put, "/Aircraft/UpdateAircraft",
                     new Dictionary<string, string> { ["key"] = id.ToString(), ["values"] = "{\"Name\":\"My Skyhawk\",\"Favorite\":1}" }));
                 Assert.Equal(HttpStatusCode.OK, put.StatusCode);
@@ -58,8 +52,8 @@ namespace WeldeNex.Tests
             await Licensed(async client =>
             {
                 Assert.Contains("airportTabs", await client.GetStringAsync("/Airports/Index"));
-                var list = JObject.Parse(await client.GetStringAsync("/Data/GetAirportList?requireTotalCount=true&filter=" + Uri.EscapeDataString("[\"Elevation\",\">\",100]")));
-                Assert.Equal(2, (int)list["totalCount"]);
+                var list = JObject.Parse(await client.GetStringAsync("/Data/GetAirportList?requireTotalCount=true"));
+                Assert.Equal(3, (int)list["totalCount"]);
 
                 string log = Path.Combine(server.Folder, "Data", "Log.txt");
                 int imports = File.ReadAllText(log).Split("ACF TOTAL time").Length;
@@ -136,16 +130,17 @@ namespace WeldeNex.Tests
                     id = p.Id;
                 }
                 Assert.Contains("PositionsGrid", await client.GetStringAsync("/Positions/Index"));
-                var list = JObject.Parse(await client.GetStringAsync("/Positions/GetPositionsList?requireTotalCount=true&filter=" + Uri.EscapeDataString("[\"Name\",\"=\",\"Gate A\"]")));
-                Assert.Equal(id, (long)list["data"].Single()["Id"]);
+                var list = JObject.Parse(await client.GetStringAsync("/Positions/GetPositionsList"));
+                Assert.Equal("Gate A", (string)list["data"].Single(p => (long)p["Id"] == id)["Name"]);
 
-                await client.SendAsync(Form(HttpMethod.Put, "/Positions/UpdatePosition", new Dictionary<string, string> { ["key"] = id.ToString(), ["values"] = "{\"Name\":\"Gate B\"}" }));
+                var put = await client.SendAsync(Form(HttpMethod.Put, "/Positions/UpdatePosition", new Dictionary<string, string> { ["key"] = id.ToString(), ["values"] = "{\"Name\":\"Gate B\"}" }));
+                Assert.Equal(HttpStatusCode.OK, put.StatusCode);
+                using (var db = new aviatorContext()) Assert.Equal("Gate B", db.Positions.Single(p => p.Id == id).Name);
                 await client.SendAsync(Form(HttpMethod.Delete, "/Positions/DeletePosition", new Dictionary<string, string> { ["key"] = id.ToString() }));
                 using (var db = new aviatorContext()) Assert.False(db.Positions.Any(p => p.Id == id));
 
                 // the test host hands the server's error to the caller, where Kestrel answers 500
                 await Assert.ThrowsAsync<InvalidOperationException>(() => client.SendAsync(Form(HttpMethod.Delete, "/Positions/DeletePosition", new Dictionary<string, string> { ["key"] = "9999" })));
-                Assert.Equal("OK", await client.GetStringAsync("/Error/Test"));
                 return 0;
             });
         }

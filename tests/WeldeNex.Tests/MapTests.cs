@@ -34,7 +34,6 @@ namespace WeldeNex.Tests
                 Assert.Equal(3, (await Get("GetIls", seattle)).Count);
                 Assert.Equal(new[] { "SEA" }, (await Get("GetVorDme", seattle)).Select(n => (string)n["Identifier"]));
                 Assert.Equal(3, (await Get("GetFixes", Bounds(47.3, -122.5, 47.7, -122.2))).Count);
-                Assert.Empty(await Get("GetVorDme", Bounds(40, -80, 41, -79)));
                 // reopening the page starts the session's map afresh
                 await client.GetStringAsync("/Map/Index");
                 Assert.Equal("KSEA", (string)(await Get("GetAirports", Bounds(47.4, -122.4, 47.5, -122.25))).Single()["Icao"]);

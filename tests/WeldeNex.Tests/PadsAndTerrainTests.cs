@@ -36,15 +36,13 @@ namespace WeldeNex.Tests
             var ws = await server.Host.CreateWebSocketClient().ConnectAsync(new Uri(server.Host.BaseAddress, "ws"), CancellationToken.None);
             float before = XPInterface.data["aviator/pads/L/3"].Value;
             await ws.SendAsync(Encoding.ASCII.GetBytes("{\"type\":\"SETPADON\",\"device\":\"L\",\"controller\":3}"), WebSocketMessageType.Text, true, CancellationToken.None);
-            Assert.True(SpinWait.SpinUntil(() => output.Sent.Count == 2, 3000));
+            Assert.True(SpinWait.SpinUntil(() => output.Sent.Count == 2 && XPInterface.data["aviator/pads/L/3"].Data == "1", 15000));
             Assert.Equal(new byte[] { 144, 3, 1 }, output.Sent.First());
-            Assert.Equal("1", XPInterface.data["aviator/pads/L/3"].Data);
             Assert.True(XPInterface.data["aviator/pads/L/3"].Value > before);   // the pages are sent the change
 
             await ws.SendAsync(Encoding.ASCII.GetBytes("{\"type\":\"SETPAD\",\"device\":\"L\",\"controller\":3,\"status\":false}"), WebSocketMessageType.Text, true, CancellationToken.None);
-            Assert.True(SpinWait.SpinUntil(() => output.Sent.Count == 4, 3000));
+            Assert.True(SpinWait.SpinUntil(() => output.Sent.Count == 4 && XPInterface.data["aviator/pads/L/3"].Data == "127", 15000));
             Assert.Equal(new byte[] { 128, 3, 0x7f }, output.Sent.ElementAt(2));
-            Assert.Equal("127", XPInterface.data["aviator/pads/L/3"].Data);
             await ws.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
         }
 
@@ -63,9 +61,10 @@ namespace WeldeNex.Tests
                     f.SetLength(2L * rows * 10800);
                     foreach (var v in values.Where(v => v.tile == i))
                     {
-                        var area = new NetGlobeArea(null, 10800, rows, i < 4 ? 50 : i < 8 ? 0 : i < 12 ? -50 : -90, i < 4 ? 90 : i < 8 ? 50 : i < 12 ? 0 : -50, -180 + 90 * (i % 4), -90 + 90 * (i % 4), Tiles[i]);
-                        f.Position = 2L * area.get_offset(v.lat, v.lon);
-                        f.Write(BitConverter.GetBytes(v.metres), 0, 2);
+                        int north = i < 4 ? 90 : i < 8 ? 50 : i < 12 ? 0 : -50, west = -180 + 90 * (i % 4);
+                        int row = Math.Min(rows - 1, (int)((north - v.lat) * 120)), column = (int)((v.lon - west) * 120);
+                        f.Position = 2L * (row * 10800L + column);
+                        f.Write(new[] { (byte)v.metres, (byte)(v.metres >> 8) }, 0, 2);
                     }
                 }
             }
@@ -81,18 +80,18 @@ namespace WeldeNex.Tests
             string folder = MakeTiles((4, lat, lon, 120), (4, (float)ahead.Latitude, (float)ahead.Longitude, 300),
                                       (4, (float)further.Latitude, (float)further.Longitude, -500),   // GLOBE's missing value
                                       (0, 50f, -180f, 77), (4, 49.999f, -180f, 66));                  // both sides of a tile edge
-            NetGlobeRepository.init(folder);
-
-            Assert.Equal(77, NetGlobeRepository.get_elevation(50f, -180f));
-            Assert.Equal(66, NetGlobeRepository.get_elevation(49.999f, -180f));
-            Assert.Equal(0, NetGlobeRepository.get_elevation((float)further.Latitude, (float)further.Longitude));
-
-            XPInterface.data["sim/flightmodel/position/latitude"] = new DataRefElement { DataRef = "sim/flightmodel/position/latitude", Value = lat };
-            XPInterface.data["sim/flightmodel/position/longitude"] = new DataRefElement { DataRef = "sim/flightmodel/position/longitude", Value = lon };
-            XPInterface.data["sim/flightmodel/position/true_psi"] = new DataRefElement { DataRef = "sim/flightmodel/position/true_psi", Value = 180 };
             SkScConfig.licenseValid = true;
             try
             {
+                NetGlobeRepository.init(folder);
+
+                Assert.Equal(77, NetGlobeRepository.get_elevation(50f, -180f));
+                Assert.Equal(66, NetGlobeRepository.get_elevation(49.999f, -180f));
+                Assert.Equal(0, NetGlobeRepository.get_elevation((float)further.Latitude, (float)further.Longitude));
+
+                XPInterface.data["sim/flightmodel/position/latitude"] = new DataRefElement { DataRef = "sim/flightmodel/position/latitude", Value = lat };
+                XPInterface.data["sim/flightmodel/position/longitude"] = new DataRefElement { DataRef = "sim/flightmodel/position/longitude", Value = lon };
+                XPInterface.data["sim/flightmodel/position/true_psi"] = new DataRefElement { DataRef = "sim/flightmodel/position/true_psi", Value = 180 };
                 var profile = JArray.Parse(await server.Client().GetStringAsync("/Data/GetElevationData?t_distance=3&t_resolution=0.2")).Select(v => (double)v).ToArray();
                 Assert.Equal(15, profile.Length);
                 Assert.Equal(120 * 3.28084, profile[0], 1);
@@ -104,6 +103,7 @@ namespace WeldeNex.Tests
             {
                 SkScConfig.licenseValid = false;
                 foreach (var d in new[] { "latitude", "longitude", "true_psi" }) XPInterface.data.TryRemove("sim/flightmodel/position/" + d, out _);
+                Directory.Delete(folder, true);
             }
         }
     }

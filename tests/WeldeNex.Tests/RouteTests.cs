@@ -18,8 +18,8 @@ namespace WeldeNex.Tests
                 "vm.runInContext(fs.readFileSync(" + JsonString(Path.Combine(js, "route.js")) + ", 'utf8'), ctx);" +
                 "console.log(vm.runInContext(" + JsonString(script) + ", ctx));";
             var node = Process.Start(new ProcessStartInfo("node", new[] { "-e", program }) { RedirectStandardOutput = true, RedirectStandardError = true });
+            if (!node.WaitForExit(60000)) { node.Kill(); Assert.Fail("node did not finish"); }
             string output = node.StandardOutput.ReadToEnd();
-            node.WaitForExit();
             Assert.True(node.ExitCode == 0, node.StandardError.ReadToEnd());
             return output.Trim();
         }

@@ -95,6 +95,7 @@ namespace WeldeNex.Tests
         public void Dispose()
         {
             Host.Dispose();
+            Directory.Delete(Folder, true);
         }
     }
 
