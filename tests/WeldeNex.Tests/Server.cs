@@ -95,7 +95,10 @@ namespace WeldeNex.Tests
         public void Dispose()
         {
             Host.Dispose();
-            Directory.Delete(Folder, true);
+            // the logger's writer task may still be appending to Data/Log.txt: try again a little later
+            for (int attempt = 1; ; attempt++)
+                try { Directory.Delete(Folder, true); return; }
+                catch (IOException) when (attempt < 20) { System.Threading.Thread.Sleep(250); }
         }
     }
 
