@@ -240,7 +240,7 @@ Write(Html.DevExtreme().Popup()
             startUpEvent(event)
         });*/
 
-        $(""#autopilot-template"").mousedown(function (event) {
+        $(""#autopilot-template"").off(""mousedown mouseup"").mousedown(function (event) {
             lastMouseButton = event.which;
 
             if (lastMouseButton > 1 && typeof APPullPushToggle == ""function"") {
@@ -415,8 +415,8 @@ Write(Html.DevExtreme().Popup()
         $(ids).mousewheel(function (event) {
             //console.log(event.originalEvent.deltaX, event.originalEvent.deltaY, event.originalEvent.deltaFactor);
 
-            if (event.originalEvent.deltaY <= 1) sendXPCommandArray(ap_function.commands_up); 
-            if (event.originalEvent.deltaY >= -1) sendXPCommandArray(ap_function.commands_down);
+            if (event.originalEvent.deltaY < 0) sendXPCommandArray(ap_function.commands_up); 
+            if (event.originalEvent.deltaY > 0) sendXPCommandArray(ap_function.commands_down);
         });
     }
 
@@ -497,8 +497,8 @@ Write(Html.DevExtreme().Popup()
             // barometer_up.
             WriteLiteral(@"lEvent.deltaFactor);
 
-            if (event.originalEvent.deltaY <= 1) sendXPCommand(""sim/instruments/barometer_up"");
-            if (event.originalEvent.deltaY >= -1) sendXPCommand(""sim/instruments/barometer_down"");
+            if (event.originalEvent.deltaY < 0) sendXPCommand(""sim/instruments/barometer_up"");
+            if (event.originalEvent.deltaY > 0) sendXPCommand(""sim/instruments/barometer_down"");
         });
 
         $(""#barometer"").click(function (event) {

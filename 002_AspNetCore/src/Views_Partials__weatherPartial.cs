@@ -248,7 +248,7 @@ namespace AspNetCore
         $(document).on('input', '#weatherVisibilitySlider', function () {
             //console.log($(this).val());
 
-            sendXPSetValue(""sim/weather/visibility_reported_m"", $(this).val() * 1852); //1609.34
+            sendXPSetValue(""sim/weather/visibility_reported_m"", $(this).val() * 1609.34);
             $(""#weatherVisibilityValue"").text($(this).val() + "" sm"");
         });
 
@@ -266,13 +266,13 @@ namespace AspNetCore
             sendXPSetValue(""sim/weather/thunderstorm_percent"", v / 100);
 
             $(""#weatherStormValue"").text(v + ""%");
-            // Runway friction is bound directly rather than delegated, so it only attaches if
-            // #runway_friction exists when the document is ready.
+            // Runway friction is delegated like the sliders, so it also attaches to the select
+            // rendered later inside its tab template.
             WriteLiteral(@""");
         });
 
 
-        $('#runway_friction').on('change', function () {
+        $(document).on('change', '#runway_friction', function () {
             //console.log(this.value);
             sendXPSetValue(""sim/weather/runway_friction"", this.value);
         });

@@ -179,9 +179,9 @@ using System.Timers;
                         panetag = ""fade"";
                     }
 
-                    $('#switch-navs').append('<li class=""nav-item""><a class=""nav-link ' + navtag + '"" data-toggle=""tab"" href=""#switch-tab-' + item.tab_name.replace("" "", ""_"") + '"">' + item.tab_name + '</a></li>');
-                    $('#switch-panes').append('<div class=""tab-pane ' + panetag + '"" id=""switch-tab-' + item.tab_name.replace("" "",");
-            WriteLiteral(" \"_\") + '\"><br /><div id=\"switch-panel-' + item.tab_name.replace(\" \", \"_\") + '\" class=\"row\"></div><div class=\"eye_viewer text-center full-panel-only\"><hr /><i class=\"fa fa-eye fa-2x\" onclick=\"eyeclicked(\\'' + item.tab_name + '\\');\"></i></div>');\r\n                }\r\n            }\r\n        });\r\n\r\n        if (switch_tabs.length == 0) {\r\n            $(\'#switch-panes\').append(\'<div class=\"tab-pane active\" ><br /><div id=\"switch-panel\" class=\"row\"></div></div>\');\r\n            $(\'#switch-navs\').hide();\r\n        }\r\n        else {\r\n            var tab_name = \"_AP_\"\r\n            panetag = \"fade\";\r\n\r\n            $(\'#switch-panes\').append(\'<div class=\"tab-pane \' + panetag + \'\" id=\"switch-tab-\' + tab_name.replace(\" \", \"_\") + \'\"><br /><div id=\"switch-panel-\' + tab_name.replace(\" \", \"_\") + \'\" class=\"row\"></div><div class=\"eye_viewer text-center full-panel-only\"><hr /><i class=\"fa fa-eye fa-2x\" onclick=\"eyeclicked(\\\'\' + tab_name + \'\\\');\"></i></div>\');\r\n\r\n            switch_tabs.push(tab_name);\r\n        }\r\n\r\n\r\n            var");
+                    $('#switch-navs').append('<li class=""nav-item""><a class=""nav-link ' + navtag + '"" data-toggle=""tab"" href=""#switch-tab-' + item.tab_name.replace(/ /g, ""_"") + '"">' + item.tab_name + '</a></li>');
+                    $('#switch-panes').append('<div class=""tab-pane ' + panetag + '"" id=""switch-tab-' + item.tab_name.replace(/ /g,");
+            WriteLiteral(" \"_\") + '\"><br /><div id=\"switch-panel-' + item.tab_name.replace(/ /g, \"_\") + '\" class=\"row\"></div><div class=\"eye_viewer text-center full-panel-only\"><hr /><i class=\"fa fa-eye fa-2x\" onclick=\"eyeclicked(\\'' + item.tab_name + '\\');\"></i></div>');\r\n                }\r\n            }\r\n        });\r\n\r\n        if (switch_tabs.length == 0) {\r\n            $(\'#switch-panes\').append(\'<div class=\"tab-pane active\" ><br /><div id=\"switch-panel\" class=\"row\"></div></div>\');\r\n            $(\'#switch-navs\').hide();\r\n        }\r\n        else {\r\n            var tab_name = \"_AP_\"\r\n            panetag = \"fade\";\r\n\r\n            $(\'#switch-panes\').append(\'<div class=\"tab-pane \' + panetag + \'\" id=\"switch-tab-\' + tab_name.replace(/ /g, \"_\") + \'\"><br /><div id=\"switch-panel-\' + tab_name.replace(/ /g, \"_\") + \'\" class=\"row\"></div><div class=\"eye_viewer text-center full-panel-only\"><hr /><i class=\"fa fa-eye fa-2x\" onclick=\"eyeclicked(\\\'\' + tab_name + \'\\\');\"></i></div>\');\r\n\r\n            switch_tabs.push(tab_name);\r\n        }\r\n\r\n\r\n            var");
             WriteLiteral(@" i;
             for (i = 1; i <= loaded_data.length; i++) {
                 var append = true;
@@ -195,7 +195,7 @@ using System.Timers;
                     if (switches_mode == 1) cls = ""col""; //Always //col-1
 
                     var panel = '#switch-panel';
-                    if (switch_tabs.length > 0) panel = '#switch-panel-' + loaded_data[i - 1].tab_name.replace("" "", ""_"");
+                    if (switch_tabs.length > 0) panel = '#switch-panel-' + (loaded_data[i - 1].tab_name || switch_tabs[0]).replace(/ /g, ""_"");
 
                     //console.log(panel);
 
@@ -279,7 +279,7 @@ using System.Timers;
                         document.getElementById(item.id).addEventListener('change', function () {
                             //console.log(this.value);
 
-                            var val = this.value;
+                            var val = Number(this.value);
                             if (item.values ");
             WriteLiteral(@"&& item.values.length) val = item.values[this.value];
 

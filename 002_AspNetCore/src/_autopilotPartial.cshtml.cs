@@ -340,7 +340,7 @@ using DevExtreme.AspNet.Mvc;
     var function_yd_status = getActiveConfItem(""autopilot/yd"");
 
     var function_altitude_status = getActiveConfItem(""autopilot/altitude_hold_status""");
-            // A wheel deltaY below -1 steps the bug up and one above 1 steps it down.
+            // A negative wheel deltaY steps the bug up and a positive one steps it down.
             // autopilotSYNC's default branch sends the commands_sync of the global
             // ap_bug_function, not of its argument. Every caller here passes ap_bug_function, so
             // the two agree.
@@ -356,8 +356,8 @@ using DevExtreme.AspNet.Mvc;
         $(ids).mousewheel(function (event) {
             //console.log(event.originalEvent.deltaX, event.originalEvent.deltaY, event.originalEvent.deltaFactor);
 
-            if (event.originalEvent.deltaY <= 1) sendXPCommandArray(ap_function.commands_up); 
-            if (event.originalEvent.deltaY >= -1) sendXPCommandArray(ap_function.commands_down);
+            if (event.originalEvent.deltaY < 0) sendXPCommandArray(ap_function.commands_up); 
+            if (event.originalEvent.deltaY > 0) sendXPCommandArray(ap_function.commands_down);
         });
     }
 
@@ -512,8 +512,8 @@ using DevExtreme.AspNet.Mvc;
         $(""#barometer"").mousewheel(function (event) {
             //console.log(event.originalEvent.deltaX, event.originalEvent.deltaY, event.originalEvent.deltaFactor);
 
-            if (event.originalEvent.deltaY <= 1) sendXPCommand(""sim/instruments/barometer_up"");
-            if (event.originalEvent.deltaY >= -1) sendXPCommand(""sim/instruments/barometer_down"");
+            if (event.originalEvent.deltaY < 0) sendXPCommand(""sim/instruments/barometer_up"");
+            if (event.originalEvent.deltaY > 0) sendXPCommand(""sim/instruments/barometer_down"");
         });
 
         //Timers
@@ -521,8 +521,8 @@ using DevExtreme.AspNet.Mvc;
         $(""#time-local,#time-utc"").mousewheel(function (event) {
             //console.log(event.originalEvent.deltaX, event.originalEvent.deltaY, event.originalEvent.deltaFactor);
 
-            if (event.originalEvent.deltaY <= 1) sendXPCommand(""sim/operation/time_up_lots"");
-            if (event.originalEvent.deltaY >= -1) sendXPCommand(""sim/operation/time_down_lots"");
+            if (event.originalEvent.deltaY < 0) sendXPCommand(""sim/operation/time_up_lots"");
+            if (event.originalEvent.deltaY > 0) sendXPCommand(""sim/operation/time_down_lots"");
         });
 
        ");

@@ -209,10 +209,10 @@ Write(Url.Action("PlaneAddView", "Data", new { id = "VARID" }));
 
 #line default
 #line hidden
-            // String replace swaps only the first VARID for the name, and the name goes in as
-            // typed. Adding deleteView=true turns the same request into a delete.
+            // String replace swaps only the first VARID for the name, which goes in URL-encoded.
+            // Adding deleteView=true turns the same request into a delete.
             WriteLiteral(@"';
-        url = url.replace(""VARID"", name);
+        url = url.replace(""VARID"", encodeURIComponent(name));
 
         if (todelete) url += ""?deleteView=true"";
 

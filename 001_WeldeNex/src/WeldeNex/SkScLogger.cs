@@ -144,17 +144,18 @@ namespace WeldeNex
 
             string text = string.Format("{0:yyyy/MM/dd HH:mm:ss:ffff} [{1}]: {2}",DateTime.Now, type, message);
 
-            // Up to 10 attempts, e.g. while another process holds Log.txt; after the tenth failure
-            // the line is dropped. The console line repeats on each attempt.
+            // Up to 10 attempts, 100 ms apart, e.g. while another process holds Log.txt; after the
+            // tenth failure the line is dropped. The console gets the line once.
+            Console.WriteLine(text);
             for (int i = 1; i <= 10; i++)
             {
                 try
                 {
-                    Console.WriteLine(text);
                     File.AppendAllText(log_path, text + Environment.NewLine);
                 } catch(Exception ex)
                 {
                     Console.WriteLine(ex.Message);
+                    Thread.Sleep(100);
                     continue;
                 }
 
@@ -295,14 +296,15 @@ namespace WeldeNex
                     string output_folder_path = Path.Combine(XPlaneFiles.xplane_path, "Output", "SkyScout", "Backups");
                     Log("Backup flag detected. Reason: " + last_backup_reason);
 
-                    //Perform backup
-                    performBackup();
-
-                    //Rename flag to updated
-                    string update_path_bk = Path.Combine(data_path, "updated.inf");
-                    // Renamed after performBackup returns, leaving status 2; File.Move throws if
-                    // updated.inf already exists.
-                    File.Move(update_path_td, update_path_bk);
+                    //Perform backup; a failed one leaves update.inf for the next call
+                    if (performBackup())
+                    {
+                        //Rename flag to updated
+                        string update_path_bk = Path.Combine(data_path, "updated.inf");
+                        // Renamed after a completed backup, leaving status 2; File.Move throws if
+                        // updated.inf already exists.
+                        File.Move(update_path_td, update_path_bk);
+                    }
 
                 } else
                 {
@@ -339,9 +341,10 @@ namespace WeldeNex
 
         /// <summary>
         /// Each call creates a new timestamped folder under the X-Plane Output path, e.g.
-        /// data_20240131235959; two calls within one second share a folder.
+        /// data_20240131235959; two calls within one second share a folder. Returns true once the
+        /// copy is done.
         /// </summary>
-        public static void performBackup()
+        public static bool performBackup()
         {
             try
             {
@@ -363,6 +366,7 @@ namespace WeldeNex
                     // unchanged.
                     last_backup = dest_data_path;
                     Log("Backup done to " + dest_data_path);
+                    return true;
                 } else
                 {
                     Log(data_path + " not found for backup.");
@@ -372,6 +376,7 @@ namespace WeldeNex
             {
                 LogException(ex, "performBackup()");
             }
+            return false;
         }
     }
 

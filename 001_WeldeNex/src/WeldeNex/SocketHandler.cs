@@ -124,7 +124,8 @@ namespace WeldeNex
                         {
                             var asJSON = JsonConvert.SerializeObject(dataref);
                             ArraySegment<Byte> buf = new ArraySegment<byte>(Encoding.ASCII.GetBytes(asJSON), 0, asJSON.Length);
-                            socket.SendAsync(buf, WebSocketMessageType.Text, true, CancellationToken.None);
+                            // One send at a time: the next starts once this one is done.
+                            socket.SendAsync(buf, WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
                         }
 
                         Thread.Sleep(0);
@@ -313,6 +314,15 @@ namespace WeldeNex
             try { 
                 if (!hc.WebSockets.IsWebSocketRequest)
                     return;
+
+                // Only this server's own pages may open the socket: a browser names the page's
+                // origin, which must be this host.
+                string origin = hc.Request.Headers["Origin"];
+                if (!String.IsNullOrEmpty(origin) && !String.Equals(origin, hc.Request.Scheme + "://" + hc.Request.Host, StringComparison.OrdinalIgnoreCase))
+                {
+                    hc.Response.StatusCode = StatusCodes.Status403Forbidden;
+                    return;
+                }
 
                 var socket = await hc.WebSockets.AcceptWebSocketAsync();
                 var session = hc.Session.GetString("Aviator_Session");

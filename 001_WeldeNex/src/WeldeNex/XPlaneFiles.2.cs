@@ -87,9 +87,8 @@ namespace WeldeNex
 				string[] lines = System.IO.File.ReadAllLines(acf_file);
 
 				string showInSim = getACFdataref(lines, "acf/_user_can_fly", "1");
-				// The Length check does not protect the later indexes: an empty first line or
-				// fewer than three lines throws, and GetAllAircrafts catches and logs it per file.
-				bool isvalid = lines.Length > 0 && lines[0][0] == 'I' && lines[2].StartsWith("ACF") && showInSim == "1";
+				// An empty first line or fewer than three lines make the file invalid.
+				bool isvalid = lines.Length > 2 && lines[0].StartsWith('I') && lines[2].StartsWith("ACF") && showInSim == "1";
 
 				if (isvalid)
 				{
@@ -197,10 +196,8 @@ namespace WeldeNex
 				}
 				else
 				{
-					// This branch also runs when the file is empty, so lines[0] throws here; a
-					// line 1 or 2 that is missing or empty also throws, and the caller logs it as
-					// an error.
-					string msg = string.Format("[{0} {1} {2} {3}]", lines.Length > 0, lines[0][0] == 'I', lines[2].StartsWith("ACF"), showInSim == "1");
+					// This branch also runs when the file is empty or shorter than three lines.
+					string msg = string.Format("[{0} {1} {2} {3}]", lines.Length > 0, lines.Length > 0 && lines[0].StartsWith('I'), lines.Length > 2 && lines[2].StartsWith("ACF"), showInSim == "1");
 					SkScLogger.Log(acf_file + " is not a valid aircraft for Aviator. " + msg, "INFO");
 				}
 			}

@@ -51,7 +51,7 @@ namespace WeldeNex
                         route[i].via = "DRCT";
                     }
 
-                    string line = string.Format("{0} {1} {2} {3} {4} {5}", (int)route[i].type, route[i].identifier, route[i].via, Math.Round((double)route[i].altitude), (double)route[i].latitude, (double)route[i].longitude);
+                    string line = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5}", (int)route[i].type, route[i].identifier, route[i].via, Math.Round((double)route[i].altitude), (double)route[i].latitude, (double)route[i].longitude);
 
                     lines.Add(line);
 

@@ -35,13 +35,15 @@ namespace WeldeNex
                                 // degrees, and only points under 1 are kept, nearest first. For
                                 // example, offsets of 0.3 and 0.5 give 0.8 and are kept, while 0.6
                                 // and 0.5 give 1.1 and are dropped.
-                                var query = $"SELECT *, (ABS({airport.Latitude} - latitude) + ABS({airport.Longitude} - longitude)) as distance " +
-                        $" FROM earth_nav " +
-                        $" where(rowCode = 3 or rowCode = 12 or rowCode = 13)" +
-                        $" and(ABS({airport.Latitude} - latitude) + ABS({airport.Longitude} - longitude)) < 1" +
-                        $" ORDER BY ABS({airport.Latitude} - latitude) + ABS({airport.Longitude} - longitude) ASC";
+                                // The coordinates go in as parameters {0} and {1}, so no culture
+                                // formats them into the text.
+                                var query = "SELECT *, (ABS({0} - latitude) + ABS({1} - longitude)) as distance " +
+                        " FROM earth_nav " +
+                        " where(rowCode = 3 or rowCode = 12 or rowCode = 13)" +
+                        " and(ABS({0} - latitude) + ABS({1} - longitude)) < 1" +
+                        " ORDER BY ABS({0} - latitude) + ABS({1} - longitude) ASC";
 
-                                data.vordme = db.EarthNav.FromSqlRaw(query).ToList();
+                                data.vordme = db.EarthNav.FromSqlRaw(query, airport.Latitude, airport.Longitude).ToList();
 
                                 foreach (var r in data.runways)
                                 {

@@ -96,12 +96,11 @@ namespace WeldeNex
                     try
                     {
 
-                        // Each step goes up two levels, to the parent of the parent. Reaching the
-                        // root makes GetParent return null, which throws into the catch below,
-                        // leaving the path empty.
+                        // Each step goes up one level. Reaching the root makes GetParent return
+                        // null, which throws into the catch below, leaving the path empty.
                         while (!Is_Xplane_Folder(localpath))
                         {
-                            localpath = Directory.GetParent(Path.GetDirectoryName(localpath)).FullName;
+                            localpath = Directory.GetParent(localpath).FullName;
                         }
                         xplane_path = localpath;
                         SkScLogger.Log("xplane_path found at: " + xplane_path, "INFO");
@@ -245,7 +244,8 @@ namespace WeldeNex
                             File.Delete(databakfile);
                         }
 
-                        File.Copy(datainffile, updateinffile);
+                        // A update.inf left by an interrupted update is replaced.
+                        File.Copy(datainffile, updateinffile, true);
                         File.Move(datainffile, databakfile);
 
                         SkScLogger.performBackup();
@@ -378,9 +378,8 @@ namespace WeldeNex
 
             string line = null;
             DateTime Start = DateTime.Now;
-            // The reader is closed only after the loop. A parse error thrown inside the loop
-            // leaves it open.
-            System.IO.StreamReader file = new System.IO.StreamReader(filepath);
+            // The reader is closed when the method ends, also when a parse error is thrown.
+            using System.IO.StreamReader file = new System.IO.StreamReader(filepath);
             using (aviatorContext db = new aviatorContext())
             {
                 // All rows are tracked by one context and written by a single SaveChanges at the
@@ -471,7 +470,7 @@ namespace WeldeNex
             int linecount = 0;
             string line = null;
             DateTime Start = DateTime.Now;
-            System.IO.StreamReader file = new System.IO.StreamReader(filepath);
+            using System.IO.StreamReader file = new System.IO.StreamReader(filepath);
             using (aviatorContext db = new aviatorContext())
             {
                 while ((line = file.ReadLine()) != null)
@@ -531,7 +530,7 @@ namespace WeldeNex
             bool inboundaries = false;
             bool airportheade = false;
             List<Tuple<int, string>> frequencies = new List<Tuple<int, string>>();
-            System.IO.StreamReader file = new System.IO.StreamReader(filepath);
+            using System.IO.StreamReader file = new System.IO.StreamReader(filepath);
             using (aviatorContext db = new aviatorContext())
             {
                 while ((line = file.ReadLine()) != null)
@@ -696,8 +695,8 @@ namespace WeldeNex
                         }
                     }
 
-                    // A row code 130 opens the boundary block. The 111/113 nodes that follow are
-                    // collected until a 113 closes the ring.
+                    // A row code 130 opens the boundary block. The 111 to 114 nodes that follow
+                    // are collected until a 113 or 114 closes the ring.
                     if (airportheade && line.IndexOf("130 ") == 0)
                     {
                         inboundaries = true;
@@ -706,18 +705,18 @@ namespace WeldeNex
                     if (airportheade && inboundaries)
                     {
 
-                        // Only 111 and 113 nodes are read. Other node codes inside the boundary
-                        // block are ignored and give no points.
-                        if (line.IndexOf("111 ") == 0 || line.IndexOf("113 ") == 0)
+                        // The plain (111, 113) and bezier (112, 114) nodes are read, each by its
+                        // own position. Other node codes inside the boundary block give no points.
+                        if (line.IndexOf("111 ") == 0 || line.IndexOf("112 ") == 0 || line.IndexOf("113 ") == 0 || line.IndexOf("114 ") == 0)
                         {
                             string[] Coordparse = line.Split(" ", StringSplitOptions.RemoveEmptyEntries); //to avoid double space etc
                             Tuple<double, double> newpoint = new Tuple<double, double>(Convert.ToDouble(Coordparse[1], CultureInfo.GetCultureInfo("en-US")), Convert.ToDouble(Coordparse[2], CultureInfo.GetCultureInfo("en-US")));
                             boundaries.Add(newpoint);
 
-                            // Only the ring up to the first 113 is stored. If a later 130 block
-                            // appears, its points are added to the same list, and the serialized
-                            // value is replaced when that block ends.
-                            if (inboundaries && line.IndexOf("113 ") == 0) //check if last
+                            // Only the ring up to the first closing node (113 or 114) is stored.
+                            // If a later 130 block appears, its points are added to the same list,
+                            // and the serialized value is replaced when that block ends.
+                            if (inboundaries && (line.IndexOf("113 ") == 0 || line.IndexOf("114 ") == 0)) //check if last
                             {
                                 inboundaries = false;
                                 if (boundaries.Count() > 0)
@@ -758,10 +757,10 @@ namespace WeldeNex
 
                     }
 
-                    // A blank line ends the current airport's block. Blank lines that come after
-                    // it only set AirportEnd again, because airport keeps pointing at the last
-                    // one.
-                    if (line.Length == 0 && airport != null)
+                    // A blank line ends the current airport's block. Blank lines outside a land
+                    // airport's block (after it, or after a heliport or seaplane base) leave it as
+                    // it is.
+                    if (line.Length == 0 && airport != null && airportheade)
                     {
                         //empty line save last airport
                         if (boundaries.Count() == 0)

@@ -55,7 +55,8 @@ namespace XPlaneConnector {
 					dynamic json = Newtonsoft.Json.JsonConvert.DeserializeObject(cleanData);
 					return json;
 				}
-				catch {
+				catch (Exception ex) {
+					SkScLogger.LogException(ex, "GetThisPlaneViews " + viewFile, "ERROR");
 					return null;
 				}
 			}

@@ -20,6 +20,9 @@ namespace XPlaneConnector {
 		public static void ThisPlaneViewsAdd(string view_name, bool deleteView = false) {
 			var acf_folder = GetCurrentACFFolder();
 			var views_data = Path.Combine(acf_folder, "views.data");
+			// The aviator override file beside the acf is the one GetThisPlaneViews reads.
+			if (!string.IsNullOrEmpty(currentAcfFullPath) && File.Exists(Path.Combine(Path.GetDirectoryName(currentAcfFullPath), "aviator", "views.data")))
+				views_data = Path.Combine(Path.GetDirectoryName(currentAcfFullPath), "aviator", "views.data");
 			// 737-800X mod checker
 			if (currentAcfFilename.StartsWith("b738") && currentAcfFullPath.Contains("B737-800X")) {
 				// This aircraft keeps its views in a sibling folder with ".zibo" appended to the

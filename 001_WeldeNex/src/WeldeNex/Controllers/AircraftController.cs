@@ -64,7 +64,9 @@ namespace WeldeNex.Controllers
         {
             try
             {
-                if (System.IO.File.Exists(id))
+                // Only thumbnails under the simulator's Aircraft folder are served.
+                string aircraftFolder = Path.GetFullPath(Path.Combine(XPlaneFiles.xplane_path, "Aircraft")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                if (System.IO.File.Exists(id) && Path.GetFullPath(id).StartsWith(aircraftFolder, StringComparison.Ordinal))
                 {
                     byte[] img = System.IO.File.ReadAllBytes(id);
                     return File(img, "image/png");
@@ -97,7 +99,7 @@ namespace WeldeNex.Controllers
             {
                 SkScLogger.LogException(ex, "AircraftController UpdateAircraft", "ERROR");
             }
-            return null;
+            return BadRequest();
         }
     }
 }

@@ -251,7 +251,7 @@ namespace WeldeNex.Controllers
         [HttpGet]
         public void PlaneDeleteView(string id = null)
         {
-            string key = Request.Form["key"];
+            string key = Request.HasFormContentType ? (string)Request.Form["key"] : id;
             XPInterface.ThisPlaneViewsAdd(key, true);
         }
 

@@ -118,8 +118,8 @@ namespace WeldeNex.Controllers
         }
 
         /// <summary>
-        /// Copies the chosen plan to route/route.fms beside the database. It always returns true,
-        /// even for an unknown id or a failed copy.
+        /// Copies the chosen plan to route/route.fms beside the database. It returns true, even for
+        /// an unknown id, and false when the copy fails.
         /// </summary>
         [HttpGet]
         public JsonResult ActivateFPL(int id, int mode = -1)
@@ -138,10 +138,9 @@ namespace WeldeNex.Controllers
                         string fms_filename = System.IO.Path.Combine(fms_folder, item.Filename);
                         if (IsInsideFolder(fms_folder, fms_filename))
                         {
-                            // File.Copy without overwrite throws on an existing destination, so
-                            // the old active route is removed first.
-                            if (System.IO.File.Exists(route_file)) System.IO.File.Delete(route_file);
-                            System.IO.File.Copy(fms_filename, route_file);
+                            // The copy overwrites the active route, which stays as it is when
+                            // the plan's file is missing.
+                            System.IO.File.Copy(fms_filename, route_file, true);
                         }
                         else
                         {
@@ -153,7 +152,7 @@ namespace WeldeNex.Controllers
             catch (Exception exc)
             {
                 SkScLogger.LogException(exc, "FplController ActivateFPL", "ERROR");
-
+                return Json(false);
             }
 
             return Json(true);

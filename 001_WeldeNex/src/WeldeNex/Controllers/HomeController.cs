@@ -97,6 +97,12 @@ namespace WeldeNex.Controllers
                     using (aviatorContext context = new aviatorContext())
                     {
                         Aircraft acf = context.Aircraft.Where(a => a.Id == id).FirstOrDefault();
+                        // An id with no row leaves the current aircraft unchanged.
+                        if (acf == null)
+                        {
+                            SkScLogger.Log("Plane id not found: " + id, "INFO");
+                            return RedirectToAction("Index", mode);
+                        }
 
                         SkScLogger.Log("Plane selected by user action or ACFN " + acf.Id + " " + acf.AcfFile, "INFO");
                         XPInterface.SetCurrentAircrat(acf);

@@ -43,16 +43,13 @@ namespace WeldeNex.Controllers
             // The aircraft's own icon wins over the default one.
             if (System.IO.File.Exists(pln))
             {
-                // File.Copy without the overwrite flag throws if the target exists, so the old
-                // icon is deleted first.
-                if (System.IO.File.Exists(my_plne)) System.IO.File.Delete(my_plne);
-                System.IO.File.Copy(pln, my_plne);
+                // The copy overwrites the icon of the last aircraft.
+                System.IO.File.Copy(pln, my_plne, true);
                 SkScLogger.Log("PFDController Index plane icon set from " + pln, "INFO");
             }
             else if (System.IO.File.Exists(def_plne))
             {
-                if (System.IO.File.Exists(my_plne)) System.IO.File.Delete(my_plne);
-                System.IO.File.Copy(def_plne, my_plne);
+                System.IO.File.Copy(def_plne, my_plne, true);
                 SkScLogger.Log("PFDController Index plane icon set from " + def_plne, "INFO");
             }
             else

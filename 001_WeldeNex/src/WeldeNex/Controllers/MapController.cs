@@ -12,7 +12,7 @@ namespace WeldeNex.Controllers
 {
     public class MapController : BaseController
     {
-        private object _lock = new object();
+        private static object _lock = new object();
 
         public IActionResult Index()
         {
@@ -45,9 +45,8 @@ namespace WeldeNex.Controllers
                 // only returns rows this session has not received yet.
                 List<Models.Airports> result = dbContext.Airports.Where(a => !ses.mappedAirports.Contains(a.Icao) && a.Latitude >= wlat && a.Latitude <= elat && a.Longitude >= wlng && a.Longitude <= elng).ToList();
 
-                // The lock is on a field of this controller instance, and ASP.NET Core normally
-                // creates a new controller per request. Concurrent requests from the same session
-                // therefore do not share it.
+                // The lock is shared by every controller instance, so concurrent requests from the
+                // same session add to its set one at a time.
                 lock (_lock)
                 {
                     foreach (Models.Airports apt in result)

@@ -82,7 +82,7 @@ namespace WeldeNex.Controllers
             }
             // Each selection gets a fresh random name, so repeated picks of the same track produce
             // distinct files and URLs. The caller receives this name, relative to wwwroot/music.
-            var rsource = Guid.NewGuid().ToString("N") + ".mp3";
+            var rsource = Guid.NewGuid().ToString("N") + Path.GetExtension(source);
             var destroot = Path.Combine(SkScConfig.WorkingDirectory, "wwwroot", "music");
             if (!Directory.Exists(destroot))
             {

@@ -42,16 +42,13 @@ namespace WeldeNex.Controllers
             // The aircraft folder's own icon takes priority over the bundled default.
             if (System.IO.File.Exists(pln))
             {
-                // Delete before copying, because File.Copy without overwrite fails when the target
-                // already exists.
-                if (System.IO.File.Exists(my_plne)) System.IO.File.Delete(my_plne);
-                System.IO.File.Copy(pln, my_plne);
+                // The copy overwrites the icon of the last aircraft.
+                System.IO.File.Copy(pln, my_plne, true);
                 SkScLogger.Log("PFDController Index plane icon set from " + pln, "INFO");
             }
             else if (System.IO.File.Exists(def_plne))
             {
-                if (System.IO.File.Exists(my_plne)) System.IO.File.Delete(my_plne);
-                System.IO.File.Copy(def_plne, my_plne);
+                System.IO.File.Copy(def_plne, my_plne, true);
                 SkScLogger.Log("PFDController Index plane icon set from " + def_plne, "INFO");
             }
             else

@@ -53,11 +53,11 @@ namespace WeldeNex.Controllers
             }
             catch (Exception ex)
             {
-                // Errors are logged and answered with null rather than an error status.
+                // Errors are logged and answered with an error status.
                 SkScLogger.LogException(ex, "PositionsController GetPositionsList", "ERROR");
             }
 
-            return null;
+            return StatusCode(500);
         }
 
         /// <summary>
