@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using Newtonsoft.Json.Linq;
 using WeldeNex.Models;
 using Xunit;
 
@@ -29,6 +31,19 @@ namespace WeldeNex.Tests
             Assert.Equal("KRNT", (string)v1100.destination);
             Assert.Equal("DRCT", (string)v1100.waypoints[1].via);
             Assert.Equal(47.38, (double)v1100.waypoints[1].latitude);
+
+            // a decimal comma culture changes neither the airport's navaids nor the saved numbers
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                dynamic plan = XPlaneFiles.FMSLoad(Path.Combine(plans, "KSEA-KBFI.fms"));
+                Assert.Contains(((IEnumerable<EarthNav>)plan.waypoints[0].metadata.vordme), n => n.Identifier == "SEA");
+                string saved = Path.Combine(server.Folder, "de.fms");
+                XPlaneFiles.FMSSaveTo(saved, JArray.Parse("[{\"type\":1,\"identifier\":\"KSEA\",\"altitude\":\"433\",\"latitude\":47.449889,\"longitude\":-122.311778}]"));
+                Assert.Contains("1 KSEA ADES 433 47.449889 -122.311778", File.ReadAllLines(saved));
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
     }
 }

@@ -84,7 +84,13 @@ namespace WeldeNex.Tests
                     xp.ReplyString("sim/aircraft/view/acf_tailnum", "N172SP", 40);
                     Assert.True(SpinWait.SpinUntil(() => XPInterface.data["aviator/airport/from/name"].Value > found, 15000));
 
-                    var ws = await server.Host.CreateWebSocketClient().ConnectAsync(new Uri(server.Host.BaseAddress, "ws"), CancellationToken.None);
+                    // a page of another site may not open the socket; this server's own pages may
+                    var foreign = server.Host.CreateWebSocketClient();
+                    foreign.ConfigureRequest = r => r.Headers["Origin"] = "http://elsewhere.example";
+                    await Assert.ThrowsAnyAsync<InvalidOperationException>(() => foreign.ConnectAsync(new Uri(server.Host.BaseAddress, "ws"), CancellationToken.None));
+                    var page = server.Host.CreateWebSocketClient();
+                    page.ConfigureRequest = r => r.Headers["Origin"] = "http://localhost";
+                    var ws = await page.ConnectAsync(new Uri(server.Host.BaseAddress, "ws"), CancellationToken.None);
                     Assert.Contains("47.463", await ReceiveUntil(ws, "\"sim/flightmodel/position/latitude\""));
 
                     await Send(ws, "{\"type\":\"xpcommand\",\"text\":\"sim/operation/pause_toggle\"}");

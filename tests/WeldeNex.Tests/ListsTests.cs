@@ -42,6 +42,11 @@ namespace WeldeNex.Tests
                 Assert.Equal(HttpStatusCode.OK, put.StatusCode);
                 var favourites = JObject.Parse(await client.GetStringAsync("/Aircraft/GetFavAircraftList?requireTotalCount=true"));
                 Assert.Equal("My Skyhawk", (string)favourites["data"].Single()["Name"]);
+
+                // the thumbnail comes from the Aircraft folder, and no file from anywhere else
+                string thumbnail = (string)list["data"].Single(a => (long)a["Id"] == id)["Thumbnail"];
+                Assert.NotEmpty(await client.GetByteArrayAsync("/Aircraft/GetAircraftImage?id=" + Uri.EscapeDataString(thumbnail)));
+                Assert.Empty(await client.GetByteArrayAsync("/Aircraft/GetAircraftImage?id=" + Uri.EscapeDataString(Path.Combine(server.Folder, "appsettings.json"))));
                 return 0;
             });
         }
@@ -57,6 +62,8 @@ namespace WeldeNex.Tests
 
                 string log = Path.Combine(server.Folder, "Data", "Log.txt");
                 int imports = File.ReadAllText(log).Split("ACF TOTAL time").Length;
+                // an update.inf left by an interrupted update
+                File.WriteAllText(Path.Combine(server.Folder, "Data", "update.inf"), "Interrupted");
                 var redirect = await client.GetAsync("/Airports/UpdateXPdata");
                 Assert.Equal(HttpStatusCode.Redirect, redirect.StatusCode);
                 var updated = Path.Combine(server.Folder, "Data", "updated.inf");
@@ -70,6 +77,23 @@ namespace WeldeNex.Tests
                     Assert.Equal(7, db.EarthNav.Count());
                     Assert.Equal(3, db.EarthFix.Count());
                     Assert.Equal(4, db.Runways.Count());
+                }
+
+                // a boundary ring of bezier nodes ends at its bezier close node, before the pavement
+                string apt = Path.Combine(server.Folder, "apt.dat");
+                File.WriteAllLines(apt, new[] { "I", "1100 Version", "", "1 100 0 0 KTST Test Field", "130 Airport Boundary",
+                    "111 47.0 -122.0", "112 47.0 -121.9 47.01 -121.95", "114 47.1 -121.9 47.11 -121.95",
+                    "110 1 0.25 0.00 Taxiway", "111 47.05 -121.95", "113 47.06 -121.96", "", "99" });
+                try
+                {
+                    XPlaneFiles.Import_apt_dat(apt);
+                    using (var db = new aviatorContext())
+                        Assert.Equal("[{\"Item1\":47.0,\"Item2\":-122.0},{\"Item1\":47.0,\"Item2\":-121.9},{\"Item1\":47.1,\"Item2\":-121.9}]",
+                            db.Airports.Single(a => a.Icao == "KTST").Boundaries);
+                }
+                finally
+                {
+                    XPlaneFiles.Import_apt_dat(Path.Combine(server.XPlane, "Resources", "default scenery", "default apt dat", "Earth nav data", "apt.dat"));
                 }
                 return 0;
             });
@@ -91,6 +115,19 @@ namespace WeldeNex.Tests
                 await client.GetStringAsync("/Fpl/ActivateFPL?id=" + id);
                 var route = JArray.Parse(await client.GetStringAsync("/Data/GetRouteWaypoints"));
                 Assert.Equal(new[] { "KSEA", "SEA", "ELMAA", "KBFI" }, route.Select(w => (string)w["identifier"]));
+
+                // a plan whose file is gone fails, and the active route stays
+                long gone;
+                using (var db = new aviatorContext())
+                {
+                    var row = new Fpl { Filename = "gone.fms" };
+                    db.Fpl.Add(row);
+                    db.SaveChanges();
+                    gone = row.Id;
+                }
+                Assert.Equal("false", await client.GetStringAsync("/Fpl/ActivateFPL?id=" + gone));
+                Assert.Equal(4, JArray.Parse(await client.GetStringAsync("/Data/GetRouteWaypoints")).Count);
+                using (var db = new aviatorContext()) { db.Fpl.Remove(db.Fpl.Single(f => f.Id == gone)); db.SaveChanges(); }
                 Assert.Equal("Seattle Tacoma Intl", (string)route[0]["metadata"]["airport"]["Name"]);
 
                 // the page drops ELMAA and saves the route under a new name

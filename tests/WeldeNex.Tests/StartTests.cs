@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
@@ -30,6 +31,33 @@ namespace WeldeNex.Tests
             var response = await client.GetAsync("/Aircraft/Index");
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             Assert.Equal("/Error/Index/1", response.Headers.Location.OriginalString);
+        }
+
+        [Fact]
+        public void BackupAtStartMarksTheUpdateOnlyOnceTheCopyIsDone()
+        {
+            string data = Path.Combine(server.Folder, "Data");
+            File.WriteAllText(Path.Combine(data, "update.inf"), "New airport data");
+            string xplane = XPlaneFiles.xplane_path;
+            try
+            {
+                // a file where the backups folder would go: the copy fails and the flag stays
+                XPlaneFiles.xplane_path = Path.Combine(server.Folder, "appsettings.json");
+                SkScLogger.checkForBackup();
+                Assert.True(File.Exists(Path.Combine(data, "update.inf")));
+                Assert.False(File.Exists(Path.Combine(data, "updated.inf")));
+
+                XPlaneFiles.xplane_path = xplane;
+                SkScLogger.checkForBackup();
+                Assert.False(File.Exists(Path.Combine(data, "update.inf")));
+                Assert.True(File.Exists(Path.Combine(SkScLogger.last_backup, "skyscout.db")));
+                Assert.Equal(2, SkScLogger.updateStatus());
+            }
+            finally
+            {
+                XPlaneFiles.xplane_path = xplane;
+                File.Delete(Path.Combine(data, "updated.inf"));
+            }
         }
     }
 }
