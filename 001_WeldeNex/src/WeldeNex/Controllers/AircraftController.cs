@@ -99,7 +99,7 @@ namespace WeldeNex.Controllers
             {
                 SkScLogger.LogException(ex, "AircraftController UpdateAircraft", "ERROR");
             }
-            return BadRequest();
+            return null;
         }
     }
 }
