@@ -241,7 +241,8 @@ namespace WeldeNex.Controllers
         [HttpGet]
         public JsonResult PlaneAddView(string id, bool deleteView = false)
         {
-            XPInterface.ThisPlaneViewsAdd(id, deleteView);
+            // Routing leaves an encoded slash of the name as %2F.
+            XPInterface.ThisPlaneViewsAdd(id?.Replace("%2F", "/"), deleteView);
             return Json(true);
         }
 
