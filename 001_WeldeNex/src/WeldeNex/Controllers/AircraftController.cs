@@ -39,7 +39,7 @@ namespace WeldeNex.Controllers
             {
                 SkScLogger.LogException(ex, "AircraftController GetAircraftList", "ERROR");
             }
-            return null;
+            return StatusCode(500);
         }
         [HttpGet]
         public object GetFavAircraftList(DataSourceLoadOptions loadOptions)
@@ -57,7 +57,7 @@ namespace WeldeNex.Controllers
             {
                 SkScLogger.LogException(ex, "AircraftController GetFavAircraftList", "ERROR");
             }
-            return null;
+            return StatusCode(500);
         }
         [HttpGet]
         public FileResult GetAircraftImage(string id)

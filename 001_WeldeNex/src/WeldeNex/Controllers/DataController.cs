@@ -35,7 +35,7 @@ namespace WeldeNex.Controllers
             {
                 SkScLogger.LogException(e, "DataController GetAirportList", "ERROR");
             }
-            return null;
+            return StatusCode(500);
         }
 
         [HttpGet]

@@ -32,7 +32,7 @@ namespace WeldeNex.Controllers
             try
             {
                 // The whole table is loaded, and DevExtreme then applies paging, sorting and
-                // filtering in memory. Any failure is logged and yields null.
+                // filtering in memory. Any failure is logged and answered with an error status.
                 using (aviatorContext context = new aviatorContext())
                 {
                     List<Fpl> list = context.Fpl.ToList();
@@ -45,7 +45,7 @@ namespace WeldeNex.Controllers
             catch (Exception exc)
             {
                 SkScLogger.LogException(exc, "FplController GetFPLList", "ERROR");
-                return null;
+                return StatusCode(500);
             }
         }
 

@@ -163,7 +163,7 @@ namespace WeldeNex.Controllers
         }
 
         /// <summary>
-        /// Grid endpoint. Any failure is logged and returns null to the grid.
+        /// Grid endpoint. Any failure is logged and answered with an error status.
         /// </summary>
         [HttpGet]
         public object GetSelectedAircraftList(int id, DataSourceLoadOptions loadOptions)
@@ -176,7 +176,7 @@ namespace WeldeNex.Controllers
             catch (Exception exc)
             {
                 SkScLogger.LogException(exc, "HomeController GetAircraftList", "ERROR");
-                return null;
+                return StatusCode(500);
             }
         }
 
