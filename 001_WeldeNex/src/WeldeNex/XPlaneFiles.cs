@@ -244,7 +244,7 @@ namespace WeldeNex
                             File.Delete(databakfile);
                         }
 
-                        // A update.inf left by an interrupted update is replaced.
+                        // An update.inf left by an interrupted update is replaced.
                         File.Copy(datainffile, updateinffile, true);
                         File.Move(datainffile, databakfile);
 
