@@ -21,8 +21,9 @@ namespace XPlaneConnector {
 			var acf_folder = GetCurrentACFFolder();
 			var views_data = Path.Combine(acf_folder, "views.data");
 			// The aviator override file beside the acf is the one GetThisPlaneViews reads.
-			if (!string.IsNullOrEmpty(currentAcfFullPath) && File.Exists(Path.Combine(Path.GetDirectoryName(currentAcfFullPath), "aviator", "views.data")))
-				views_data = Path.Combine(Path.GetDirectoryName(currentAcfFullPath), "aviator", "views.data");
+			var override_views = string.IsNullOrEmpty(currentAcfFullPath) ? "" : Path.Combine(Path.GetDirectoryName(currentAcfFullPath), "aviator", "views.data");
+			if (File.Exists(override_views))
+				views_data = override_views;
 			// 737-800X mod checker
 			if (currentAcfFilename.StartsWith("b738") && currentAcfFullPath.Contains("B737-800X")) {
 				// This aircraft keeps its views in a sibling folder with ".zibo" appended to the
