@@ -23,8 +23,7 @@ namespace WeldeNex
             {
                 System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
                 FileVersionInfo fileVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(assembly.Location);
-                string ver = fileVersionInfo.FileVersion.Replace(".0.0", ""); //Remove .0.0 from file version
-                return ver;
+                return fileVersionInfo.FileVersion.Replace(".0.0", ""); //Remove .0.0 from file version
             }
         }
 
@@ -84,7 +83,7 @@ namespace WeldeNex
      
             if (string.IsNullOrEmpty(log_path))
             {
-                string path = Path.Combine(System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName), "");
+                string path = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
 
                 try
                 {
@@ -225,9 +224,6 @@ namespace WeldeNex
             string data_path = Path.Combine(root_directory, "Data");
             string update_path_td = Path.Combine(data_path, "update.inf");
             string update_path_bk = Path.Combine(data_path, "updated.inf");
-            string dbexists_path = Path.Combine(data_path, "skyscout.db");
-
-            bool dbExists = File.Exists(dbexists_path);
 
             if (File.Exists(update_path_td))
             {
@@ -293,7 +289,6 @@ namespace WeldeNex
                 {
                     last_backup_reason = File.ReadAllText(update_path_td);
 
-                    string output_folder_path = Path.Combine(XPlaneFiles.xplane_path, "Output", "SkyScout", "Backups");
                     Log("Backup flag detected. Reason: " + last_backup_reason);
 
                     //Perform backup; a failed one leaves update.inf for the next call

@@ -18,7 +18,7 @@ namespace XPlaneConnector
         {
             if (String.IsNullOrEmpty(log_path))
             {
-                string data_path = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), "");
+                string data_path = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
                 try
                 {
                     string db_path = Path.Combine(data_path, "Data", "skyscout_master.db");

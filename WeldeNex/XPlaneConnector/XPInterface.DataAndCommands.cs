@@ -227,7 +227,7 @@ namespace XPlaneConnector
                 // First throws when no position has this id. The nullable fields are read with
                 // .Value, so each of them must be set.
                 Positions pos = db.Positions.First(a => a.Id == pos_id);
-                connector.PREL((double)pos.Latitude.Value, (double)pos.Longitude.Value, (double)pos.Psi.Value, (double)pos.Elevation.Value, (double)pos.Speed.Value, (int)pos.TypeStart.Value, acf_idx,"",0,0);
+                connector.PREL(pos.Latitude.Value, pos.Longitude.Value, pos.Psi.Value, pos.Elevation.Value, pos.Speed.Value, (int)pos.TypeStart.Value, acf_idx,"",0,0);
 				InitFlight();
             }
 		}

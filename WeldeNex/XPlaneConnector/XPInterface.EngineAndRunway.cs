@@ -43,8 +43,8 @@ namespace XPlaneConnector
 
         public static void getCurrentRunway()
         {
-            var latitude = (float)data["sim/flightmodel/position/latitude"].Value;
-            var longitude = (float)data["sim/flightmodel/position/longitude"].Value;
+            var latitude = data["sim/flightmodel/position/latitude"].Value;
+            var longitude = data["sim/flightmodel/position/longitude"].Value;
             using (var context = new aviatorContext())
             {
                 // Squared differences in raw degrees, with no square root or longitude scaling,
@@ -159,7 +159,7 @@ namespace XPlaneConnector
         {
             // The en-US culture keeps decimal points stable in the log whatever the machine's
             // locale.
-            var message = String.Format((IFormatProvider)CultureInfo.GetCultureInfo("en-US"), "{0}: {1}", dataref, data[dataref].Value);
+            var message = String.Format(CultureInfo.GetCultureInfo("en-US"), "{0}: {1}", dataref, data[dataref].Value);
 
             SkScLogger.Log(message, "INFO");
         }
