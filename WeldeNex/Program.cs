@@ -155,21 +155,21 @@ namespace WeldeNex
                             // Only the block for the current platform sets these values, so on an
                             // unrecognised platform the browser is never launched.
                             var launchBrowser = false;
-                            var launchCmdWindows = "";
+                            var launchCmd = "";
                             if (System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows))
                             {
                                 launchBrowser = SkScConfig.getBool("WeldeNex:launchBrowserWindows", false);
-                                launchCmdWindows = SkScConfig.getString("WeldeNex:launchCmdWindows", "");
+                                launchCmd = SkScConfig.getString("WeldeNex:launchCmdWindows", "");
                             }
                             if (System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.OSX))
                             {
                                 launchBrowser = SkScConfig.getBool("WeldeNex:launchBrowserOsx", false);
-                                launchCmdWindows = SkScConfig.getString("WeldeNex:launchCmdOsx", "");
+                                launchCmd = SkScConfig.getString("WeldeNex:launchCmdOsx", "");
                             }
                             if (System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Linux))
                             {
                                 launchBrowser = SkScConfig.getBool("WeldeNex:launchBrowserLinux", false);
-                                launchCmdWindows = SkScConfig.getString("WeldeNex:launchCmdLinux", "");
+                                launchCmd = SkScConfig.getString("WeldeNex:launchCmdLinux", "");
                             }
 
                             if (launchBrowser)
@@ -179,7 +179,7 @@ namespace WeldeNex
                                     // This local shadows the listen URL; the default points to
                                     // localhost on 9889 regardless of the configured port.
                                     var url = SkScConfig.getString("WeldeNex:launchUrl", "http://localhost:9889");
-                                    OpenUrl(launchCmdWindows, url);
+                                    OpenUrl(launchCmd, url);
                                     SkScLogger.Log("launchBrowser : " + url, "INFO");
 
                                 }

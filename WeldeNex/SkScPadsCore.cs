@@ -59,12 +59,12 @@ namespace WeldeNex {
                         aliasDevices.Add((string)d.name, (string)d.alias);
                         inputDevices.Add((string)d.alias, md);
 
-                        var maidi_outs = midiManager.Outputs;
-                        var moutput_dev = maidi_outs.FirstOrDefault(
+                        var midiOutputs = midiManager.Outputs;
+                        var outputDetails = midiOutputs.FirstOrDefault(
                                 i => i.Name == (string)d.name);
-                        if (moutput_dev != null) {
+                        if (outputDetails != null) {
                             var DeviceOut = midiManager.OpenOutputAsync(
-                                    moutput_dev.Id).Result;
+                                    outputDetails.Id).Result;
                             outputDevices.Add((string)d.alias, DeviceOut);
                         } else {
                             SkScLogger.Log(

@@ -47,17 +47,17 @@ namespace WeldeNex
 			{
 				foreach (var d in System.IO.Directory.GetDirectories(acfPath))
 				{
-					var f = System.IO.Directory.GetFiles(d);
-					foreach (var xx in f)
+					var files = System.IO.Directory.GetFiles(d);
+					foreach (var file in files)
 					{
-						if (Path.GetExtension(xx) == ".acf")
+						if (Path.GetExtension(file) == ".acf")
 						{
 							// A bad file is logged and skipped so one broken aircraft does not
 							// stop the scan of the rest of the folder.
 							try
 							{
 								DateTime t1 = DateTime.Now;
-								GetACFInfo(xx);
+								GetACFInfo(file);
 								DateTime t2 = DateTime.Now;
 
 								TimeSpan diff = t2 - t1;
@@ -205,16 +205,15 @@ namespace WeldeNex
 
 		private static string getACFdataref(string[] acf, string dataref, string defaultValue = "")
 		{
-			string lkf = string.Format("P {0} ", dataref);
+			string prefix = string.Format("P {0} ", dataref);
 			// Ordinal prefix match with a trailing space, so "acf/_name" does not match
 			// "acf/_name2"; only the first matching line is used.
-			string dr = Array.Find(acf, element => element.StartsWith(lkf, StringComparison.Ordinal));
-			if (!string.IsNullOrEmpty(dr))
+			string line = Array.Find(acf, element => element.StartsWith(prefix, StringComparison.Ordinal));
+			if (!string.IsNullOrEmpty(line))
 			{
 				// Everything after "P <dataref> " is returned as is, so any trailing text or
 				// spaces on the line stay in the value.
-				string x = dr.Substring(lkf.Length, dr.Length - lkf.Length); // remove extra spaces in front
-				return x;
+				return line.Substring(prefix.Length, line.Length - prefix.Length); // remove extra spaces in front
 			}
 			return defaultValue;
 		}
@@ -222,10 +221,10 @@ namespace WeldeNex
 		public static string[] getXplaneFMSs()
 		{
 			string[] list = new string[0];
-			string acfPath = Path.Combine(xplane_path, "Output", "FMS plans");
-			if (Directory.Exists(acfPath))
+			string fmsPath = Path.Combine(xplane_path, "Output", "FMS plans");
+			if (Directory.Exists(fmsPath))
 			{
-				list = Directory.GetFiles(acfPath, "*.fms", SearchOption.TopDirectoryOnly).Select(f => Path.GetFileName(f)).ToArray();
+				list = Directory.GetFiles(fmsPath, "*.fms", SearchOption.TopDirectoryOnly).Select(f => Path.GetFileName(f)).ToArray();
 			}
 			return list;
 		}
@@ -239,30 +238,30 @@ namespace WeldeNex
 
 		public static void ImportXPlaneFMSs()
 		{
-			string acfPath = Path.Combine(xplane_path, "Output", "FMS plans");
-			if (Directory.Exists(acfPath))
+			string fmsPath = Path.Combine(xplane_path, "Output", "FMS plans");
+			if (Directory.Exists(fmsPath))
 			{
-				SkScLogger.Log("Importing FMS files from " + acfPath, "INFO");
-				var f = Directory.GetFiles(acfPath, "*.fms", SearchOption.TopDirectoryOnly);
-				foreach (var d in f)
+				SkScLogger.Log("Importing FMS files from " + fmsPath, "INFO");
+				var files = Directory.GetFiles(fmsPath, "*.fms", SearchOption.TopDirectoryOnly);
+				foreach (var file in files)
 				{
 					// The second argument marks the source: 0 here for X-Plane plans, 1 for the
 					// app's own route folder.
-					ImportFMSFile(d, 0);
+					ImportFMSFile(file, 0);
 				}
 
 				// remove any non existing files
 				SkScLogger.Log("Removing orphan database entries", "INFO");
 				using (var ctx = new aviatorContext())
 				{
-					foreach (var df in ctx.Fpl)
+					foreach (var fpl in ctx.Fpl)
 					{
 						// check for filename link
-						string filenameLink = Path.Combine(xplane_path, "Output", "FMS plans", df.Filename);
+						string filenameLink = Path.Combine(xplane_path, "Output", "FMS plans", fpl.Filename);
 						if (!System.IO.File.Exists(filenameLink))
 						{
-							SkScLogger.Log("Removing non existing " + df.Filename, "INFO");
-							ctx.Fpl.Remove(df);
+							SkScLogger.Log("Removing non existing " + fpl.Filename, "INFO");
+							ctx.Fpl.Remove(fpl);
 							// Saving inside the loop commits each removal as soon as it is found.
 							ctx.SaveChanges();
 						}
@@ -272,21 +271,21 @@ namespace WeldeNex
 			}
 			else
 			{
-				SkScLogger.Log("X-Plane FMS folder not found " + acfPath, "INFO");
+				SkScLogger.Log("X-Plane FMS folder not found " + fmsPath, "INFO");
 			}
 		}
 
 		public static void ImportAviatorFMSs()
 		{
 			string skys_path = System.IO.Path.GetDirectoryName(aviatorContext.database_path);
-			string acfPath = Path.Combine(skys_path, "route");
-			SkScLogger.Log("Importing FMS files from " + acfPath, "INFO");
+			string fmsPath = Path.Combine(skys_path, "route");
+			SkScLogger.Log("Importing FMS files from " + fmsPath, "INFO");
 			// Unlike the X-Plane import, this does not check that the folder exists; GetFiles
 			// throws if it is missing.
-			var f = Directory.GetFiles(acfPath, "*.fms", SearchOption.TopDirectoryOnly);
-			foreach (var d in f)
+			var files = Directory.GetFiles(fmsPath, "*.fms", SearchOption.TopDirectoryOnly);
+			foreach (var file in files)
 			{
-				ImportFMSFile(d, 1);
+				ImportFMSFile(file, 1);
 			}
 		}
 	}

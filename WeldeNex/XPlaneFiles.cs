@@ -35,13 +35,13 @@ namespace WeldeNex
             int value;
             if (File.Exists(txtfile))
             {
-                string[] allLinesToCopy = File.ReadAllLines(txtfile);
+                string[] lines = File.ReadAllLines(txtfile);
 
-                if (allLinesToCopy.Length != 0)
+                if (lines.Length != 0)
                 {
                     // The first line is split on ':' and the text after the first colon is parsed.
                     // int.TryParse accepts leading and trailing spaces.
-                    string[] Elements = allLinesToCopy[0].Split(':');
+                    string[] Elements = lines[0].Split(':');
                     if (Elements.Length > 1)
                     {
                         if (int.TryParse(Elements[1], out value))
@@ -57,10 +57,10 @@ namespace WeldeNex
                 txtfile = Path.Combine(xplane_path, "Output", "caches", "airport.db", "airac_cycle");
                 if (File.Exists(txtfile))
                 {
-                    string allLinesToCopy = File.ReadAllText(txtfile);
-                    if (!string.IsNullOrEmpty(allLinesToCopy))
+                    string cycleText = File.ReadAllText(txtfile);
+                    if (!string.IsNullOrEmpty(cycleText))
                     {
-                        if (int.TryParse(allLinesToCopy, out value))
+                        if (int.TryParse(cycleText, out value))
                         {
                             cycle_info = value;
                         }
@@ -388,27 +388,27 @@ namespace WeldeNex
                 while ((line = file.ReadLine()) != null)
                 {
                     string[] Elements = line.Split(" ", StringSplitOptions.RemoveEmptyEntries);
-                    if ((Elements.Count() >= (9)) && (Elements[0].Length <= 2))
+                    if ((Elements.Count() >= 9) && (Elements[0].Length <= 2))
                     {
                         // record type  latitude   longitude  elev  freq   range  bearing   ident   airport_id  rwy(for ILS-cat)   name
 
-                        EarthNav lista = new EarthNav();
+                        EarthNav nav = new EarthNav();
                         // Rows with at least 9 fields and a row code of one or two digits are
                         // taken as records; header lines and the end marker fail this test and are
                         // skipped. Elements[9] is read below, so a row with exactly 9 fields
                         // throws here, and nothing in this method catches it.
-                        lista.RowCode = Convert.ToInt32(Elements[0], CultureInfo.GetCultureInfo("en-US"));
-                        lista.Latitude = Convert.ToDouble(Elements[1], CultureInfo.GetCultureInfo("en-US"));
-                        lista.Longitude = Convert.ToDouble(Elements[2], CultureInfo.GetCultureInfo("en-US"));
-                        lista.Elevation = Convert.ToInt32(Elements[3], CultureInfo.GetCultureInfo("en-US"));
-                        lista.Frequency = Convert.ToInt32(Elements[4], CultureInfo.GetCultureInfo("en-US"));
-                        lista.Range = (int)Convert.ToDouble(Elements[5], CultureInfo.GetCultureInfo("en-US"));
+                        nav.RowCode = Convert.ToInt32(Elements[0], CultureInfo.GetCultureInfo("en-US"));
+                        nav.Latitude = Convert.ToDouble(Elements[1], CultureInfo.GetCultureInfo("en-US"));
+                        nav.Longitude = Convert.ToDouble(Elements[2], CultureInfo.GetCultureInfo("en-US"));
+                        nav.Elevation = Convert.ToInt32(Elements[3], CultureInfo.GetCultureInfo("en-US"));
+                        nav.Frequency = Convert.ToInt32(Elements[4], CultureInfo.GetCultureInfo("en-US"));
+                        nav.Range = (int)Convert.ToDouble(Elements[5], CultureInfo.GetCultureInfo("en-US"));
                         // The modulo folds 360 onto 0, so both spellings of the same bearing store
                         // as one value. For example, 360.0 becomes 0.0 and 365.5 becomes 5.5.
-                        lista.Bearing = Convert.ToDouble(Elements[6], CultureInfo.GetCultureInfo("en-US")) % 360;  //bearing may be 0 and 360 (or more per magnetic declination) same value but if not coverted will be different!
-                        lista.Identifier = Elements[7];
-                        lista.Airport = Elements[8];
-                        lista.Region = Elements[9];
+                        nav.Bearing = Convert.ToDouble(Elements[6], CultureInfo.GetCultureInfo("en-US")) % 360;  //bearing may be 0 and 360 (or more per magnetic declination) same value but if not coverted will be different!
+                        nav.Identifier = Elements[7];
+                        nav.Airport = Elements[8];
+                        nav.Region = Elements[9];
                         string stringname = String.Empty;
 
                         // For row codes 2, 3, 12 and 13 the name starts at field 10. For every
@@ -425,7 +425,7 @@ namespace WeldeNex
                                 stringname = stringname + Elements[i];
                             }
 
-                            lista.Name = stringname;
+                            nav.Name = stringname;
 
                         }
                         else
@@ -441,12 +441,11 @@ namespace WeldeNex
                                 stringname = stringname + Elements[i];
                             }
 
-                            lista.Name = stringname;
-                            lista.Runway = Elements[10];
-                            lista.Name = stringname;
+                            nav.Name = stringname;
+                            nav.Runway = Elements[10];
 
                         }
-                        db.EarthNav.Add(lista);
+                        db.EarthNav.Add(nav);
                     }
                     linecount++;
                 }
@@ -478,20 +477,20 @@ namespace WeldeNex
                     string[] Elements = line.Split(" ", StringSplitOptions.RemoveEmptyEntries);
                     // The first three lines are skipped as file header. After that, only rows with
                     // 5 or 6 fields are imported.
-                    if (linecount > 2 && Elements.Count() >= (5) && Elements.Count() <= (6))
+                    if (linecount > 2 && Elements.Count() >= 5 && Elements.Count() <= 6)
                     {
-                        EarthFix lista = new EarthFix();
+                        EarthFix fix = new EarthFix();
 
-                        lista.Latitude = Convert.ToDouble(Elements[0], CultureInfo.GetCultureInfo("en-US"));
-                        lista.Longitude = Convert.ToDouble(Elements[1], CultureInfo.GetCultureInfo("en-US"));
-                        lista.Identifier = Elements[2];
-                        lista.Airport = Elements[3];
-                        lista.Region = Elements[4];
+                        fix.Latitude = Convert.ToDouble(Elements[0], CultureInfo.GetCultureInfo("en-US"));
+                        fix.Longitude = Convert.ToDouble(Elements[1], CultureInfo.GetCultureInfo("en-US"));
+                        fix.Identifier = Elements[2];
+                        fix.Airport = Elements[3];
+                        fix.Region = Elements[4];
 
                         // Elements[5] exists only when the row has 6 fields. A 5-field row passes
                         // the test above and then throws here.
-                        lista.WaypointType = Convert.ToInt32(Elements[5], CultureInfo.GetCultureInfo("en-US"));
-                        db.EarthFix.Add(lista);
+                        fix.WaypointType = Convert.ToInt32(Elements[5], CultureInfo.GetCultureInfo("en-US"));
+                        db.EarthFix.Add(fix);
                     }
                     linecount++;
                 }
@@ -528,7 +527,7 @@ namespace WeldeNex
             List<Tuple<double, double>> boundaries = new List<Tuple<double, double>>();
             List<Tuple<double, double>> rwyboundaries = new List<Tuple<double, double>>();
             bool inboundaries = false;
-            bool airportheade = false;
+            bool airportHeader = false;
             List<Tuple<int, string>> frequencies = new List<Tuple<int, string>>();
             using System.IO.StreamReader file = new System.IO.StreamReader(filepath);
             using (aviatorContext db = new aviatorContext())
@@ -568,29 +567,29 @@ namespace WeldeNex
                         // are known. The fields filled in later on the same tracked object are
                         // saved by the final SaveChanges.
                         db.Airports.Add(airport);
-                        airportheade = true; 
+                        airportHeader = true; 
 
                     }
 
                     //Airport coodinates
-                    if (airportheade && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "datum_lat" && airport != null)
+                    if (airportHeader && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "datum_lat" && airport != null)
                     {
                         airport.Latitude = Convert.ToDouble(Elements[2], CultureInfo.GetCultureInfo("en-US"));
 
                     }
 
-                    if (airportheade && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "datum_lon" && airport != null)
+                    if (airportHeader && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "datum_lon" && airport != null)
                     {
                         airport.Longitude = Convert.ToDouble(Elements[2], CultureInfo.GetCultureInfo("en-US"));
 
                     }
 
-                    if (airportheade && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "iata_code" && airport != null)
+                    if (airportHeader && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "iata_code" && airport != null)
                     {
                         airport.Iata = Elements[2];
                     }
 
-                    if (airportheade && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "transition_alt" && airport != null)
+                    if (airportHeader && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "transition_alt" && airport != null)
                     {
                         string stringname = string.Empty;
 
@@ -606,7 +605,7 @@ namespace WeldeNex
                         airport.TransitionAlt = stringname;
                     }
 
-                    if (airportheade && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "country" && airport != null)
+                    if (airportHeader && Elements.Count() > 2 && Elements[0] == "1302" && Elements[1] == "country" && airport != null)
                     {
                         string stringname = string.Empty;
 
@@ -624,7 +623,7 @@ namespace WeldeNex
 
                     // Field 7 is the last one tested, but the code reads up to field 25. A row
                     // code 100 with fewer than 26 fields throws.
-                    if (airportheade && Elements.Count() >= (7) && Elements[0] == "100")
+                    if (airportHeader && Elements.Count() >= 7 && Elements[0] == "100")
                     {
 
                         Runways runway = new Runways();
@@ -697,12 +696,12 @@ namespace WeldeNex
 
                     // A row code 130 opens the boundary block. The 111 to 114 nodes that follow
                     // are collected until a 113 or 114 closes the ring.
-                    if (airportheade && line.IndexOf("130 ") == 0)
+                    if (airportHeader && line.IndexOf("130 ") == 0)
                     {
                         inboundaries = true;
                     }
 
-                    if (airportheade && inboundaries)
+                    if (airportHeader && inboundaries)
                     {
 
                         // The plain (111, 113) and bezier (112, 114) nodes are read, each by its
@@ -728,7 +727,7 @@ namespace WeldeNex
 
                     }
 
-                    if (airportheade)
+                    if (airportHeader)
                     {
                         // Row codes 50 to 56 and 1050 to 1056 are frequency lines. The second
                         // field is the frequency and the rest is its name. The trailing space in
@@ -760,7 +759,7 @@ namespace WeldeNex
                     // A blank line ends the current airport's block. Blank lines outside a land
                     // airport's block (after it, or after a heliport or seaplane base) leave it as
                     // it is.
-                    if (line.Length == 0 && airport != null && airportheade)
+                    if (line.Length == 0 && airport != null && airportHeader)
                     {
                         //empty line save last airport
                         if (boundaries.Count() == 0)
@@ -783,7 +782,7 @@ namespace WeldeNex
                         }
 
                         airport.AirportEnd = linecount;
-                        airportheade = false;
+                        airportHeader = false;
                     }
 
                     linecount++;

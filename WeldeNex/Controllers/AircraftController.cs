@@ -89,8 +89,8 @@ namespace WeldeNex.Controllers
             {
                 using (aviatorContext db = new aviatorContext())
                 {
-                    var dbairport = db.Aircraft.First(a => a.Id == key);
-                    JsonConvert.PopulateObject(values, dbairport);
+                    var dbaircraft = db.Aircraft.First(a => a.Id == key);
+                    JsonConvert.PopulateObject(values, dbaircraft);
                     db.SaveChanges();
                 }
                 return Ok();

@@ -26,8 +26,8 @@ namespace WeldeNex.Controllers
             {
                 using (var db = new aviatorContext())
                 {
-                    var airpotList = db.Airports.ToList();
-                    return DataSourceLoader.Load(airpotList, loadOptions);
+                    var airportList = db.Airports.ToList();
+                    return DataSourceLoader.Load(airportList, loadOptions);
                 }
 
             }
@@ -43,19 +43,19 @@ namespace WeldeNex.Controllers
         {
             SkScLogger.Log("XPViews initialization", "INFO");
             var folder = Path.GetDirectoryName(SkScLogger.log_path);
-            var MusicData = Path.Combine(folder, "xpviews.data");
-            if (System.IO.File.Exists(MusicData))
+            var XPViewsData = Path.Combine(folder, "xpviews.data");
+            if (System.IO.File.Exists(XPViewsData))
             {
                 var trimmedJson = string.Empty;
                 try
                 {
-                    SkScLogger.Log("XPViews data loaded from: " + MusicData, "INFO");
+                    SkScLogger.Log("XPViews data loaded from: " + XPViewsData, "INFO");
 
-                    var xpviewsDataStations = System.IO.File.ReadAllLines(MusicData);
+                    var xpviewsDataLines = System.IO.File.ReadAllLines(XPViewsData);
 
                     // remove comments 
                     trimmedJson = string.Join("",
-                                xpviewsDataStations.Where(l => !((l.TrimStart().StartsWith(@"--")) || (l.TrimStart().StartsWith(@"//")))).ToArray());
+                                xpviewsDataLines.Where(l => !((l.TrimStart().StartsWith(@"--")) || (l.TrimStart().StartsWith(@"//")))).ToArray());
 
 
                     dynamic xpviewsDataList = JsonConvert.DeserializeObject(trimmedJson);
@@ -70,7 +70,7 @@ namespace WeldeNex.Controllers
             }
             else
             {
-                SkScLogger.Log("XPViews data file NOT FOUND: " + MusicData, "INFO");
+                SkScLogger.Log("XPViews data file NOT FOUND: " + XPViewsData, "INFO");
             }
             return Json(null);
         }
@@ -92,7 +92,7 @@ namespace WeldeNex.Controllers
 
                     var stations = new List<dynamic>();
 
-                    int staionIndex = 0;
+                    int stationIndex = 0;
                     var genre = "Misc";
                     foreach (var station in musicDataStations)
                     {
@@ -111,10 +111,10 @@ namespace WeldeNex.Controllers
                                 dynamic s = new ExpandoObject();
                                 s.Name = tmpData[0];
                                 s.url = tmpData[1];
-                                s.index = staionIndex;
+                                s.index = stationIndex;
                                 s.Category = genre;
                                 stations.Add(s);
-                                staionIndex++;
+                                stationIndex++;
                             }
                         }
                         catch (Exception loopEx)
@@ -146,19 +146,19 @@ namespace WeldeNex.Controllers
         {
             SkScLogger.Log("Maps initialization", "INFO");
             var folder = Path.GetDirectoryName(SkScLogger.log_path);
-            var MusicData = Path.Combine(folder, "maps.data");
-            if (System.IO.File.Exists(MusicData))
+            var MapsData = Path.Combine(folder, "maps.data");
+            if (System.IO.File.Exists(MapsData))
             {
                 var trimmedJson = string.Empty;
                 try
                 {
-                    SkScLogger.Log("Maps data loaded from: " + MusicData, "INFO");
+                    SkScLogger.Log("Maps data loaded from: " + MapsData, "INFO");
 
-                    var mapsDataStations = System.IO.File.ReadAllLines(MusicData);
+                    var mapsDataLines = System.IO.File.ReadAllLines(MapsData);
 
                     // remove comments 
                     trimmedJson = string.Join("",
-                                mapsDataStations.Where(l => !((l.TrimStart().StartsWith(@"--")) || (l.TrimStart().StartsWith(@"//")))).ToArray());
+                                mapsDataLines.Where(l => !((l.TrimStart().StartsWith(@"--")) || (l.TrimStart().StartsWith(@"//")))).ToArray());
                     dynamic mapsDataList = JsonConvert.DeserializeObject(trimmedJson);
 
 
@@ -171,7 +171,7 @@ namespace WeldeNex.Controllers
             }
             else
             {
-                SkScLogger.Log("Maps data file NOT FOUND: " + MusicData, "INFO");
+                SkScLogger.Log("Maps data file NOT FOUND: " + MapsData, "INFO");
             }
             return Json(null);
         }
@@ -189,11 +189,11 @@ namespace WeldeNex.Controllers
                 {
                     SkScLogger.Log("WeatherPresets data loaded from: " + PresetsData, "INFO");
 
-                    var weatherDataStations = System.IO.File.ReadAllLines(PresetsData);
+                    var weatherDataLines = System.IO.File.ReadAllLines(PresetsData);
 
                     // remove comments 
                     trimmedJson = string.Join("",
-                                weatherDataStations.Where(l => !((l.TrimStart().StartsWith(@"--")) || (l.TrimStart().StartsWith(@"//")))).ToArray());
+                                weatherDataLines.Where(l => !((l.TrimStart().StartsWith(@"--")) || (l.TrimStart().StartsWith(@"//")))).ToArray());
 
 
                     dynamic weatherPresetDataList = JsonConvert.DeserializeObject(trimmedJson);
@@ -286,12 +286,12 @@ namespace WeldeNex.Controllers
         {
             try
             {
-                string FSSniffMWpath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(aviatorContext.database_path), "route", "route.fms");
+                string routePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(aviatorContext.database_path), "route", "route.fms");
 
 
-                if (System.IO.File.Exists(FSSniffMWpath))
+                if (System.IO.File.Exists(routePath))
                 {
-                    dynamic data = XPlaneFiles.FMSLoad(FSSniffMWpath);
+                    dynamic data = XPlaneFiles.FMSLoad(routePath);
 
                     SkScConfig.waypoints.Clear();
                     int id = 0;
@@ -362,11 +362,11 @@ namespace WeldeNex.Controllers
 
             float travel_distance = 0.0f;
 
-            data[0] = (float)(NetGlobe.NetGlobeRepository.get_elevation((float)latitude, (float)longitude) * 3.28084);
+            data[0] = (float)(NetGlobe.NetGlobeRepository.get_elevation(latitude, longitude) * 3.28084);
 
             for (int i = 1; i < totalpoints; i++)
             {
-                travel_distance = travel_distance + (float)t_resolution;
+                travel_distance = travel_distance + t_resolution;
 
                 NetGlobe.NetGlobeRepository.GeoLocation prev = new NetGlobe.NetGlobeRepository.GeoLocation
                 {

@@ -42,11 +42,11 @@ namespace WeldeNex.Controllers
                 var aviator_session_id = this.HttpContext.Session.GetString("Aviator_Session");
                 var aviator_session = SkSc_Sessions.GetSession(aviator_session_id);
 
-                using (var pt = new WeldeNex.Models.aviatorContext())
+                using (var db = new WeldeNex.Models.aviatorContext())
                 {
                     //Important, if older .net, use .ToList
-                    var balls = pt.Positions.ToList();
-                    return DevExtreme.AspNet.Data.DataSourceLoader.Load(balls, loadOptions);
+                    var positions = db.Positions.ToList();
+                    return DevExtreme.AspNet.Data.DataSourceLoader.Load(positions, loadOptions);
                 }
 
 
@@ -68,15 +68,15 @@ namespace WeldeNex.Controllers
         public IActionResult UpdatePosition(int key, string values)
         {
 
-            using (var pt = new WeldeNex.Models.aviatorContext())
+            using (var db = new WeldeNex.Models.aviatorContext())
             {
                 
                 // First throws when no row has this key, so an unknown key fails the request.
-                var order = pt.Positions.First(a => a.Id == key);
+                var position = db.Positions.First(a => a.Id == key);
 
-                Newtonsoft.Json.JsonConvert.PopulateObject(values, order);
+                Newtonsoft.Json.JsonConvert.PopulateObject(values, position);
 
-                pt.SaveChanges();
+                db.SaveChanges();
             }
 
 
@@ -86,14 +86,14 @@ namespace WeldeNex.Controllers
         [HttpDelete]
         public void DeletePosition(Int32 key)
         {
-            using (var pt = new WeldeNex.Models.aviatorContext())
+            using (var db = new WeldeNex.Models.aviatorContext())
             {
 
                 // Same as update: an unknown key throws instead of being ignored.
-                var order = pt.Positions.First(a => a.Id == key);
+                var position = db.Positions.First(a => a.Id == key);
   
-                pt.Positions.Remove(order);
-                pt.SaveChanges();
+                db.Positions.Remove(position);
+                db.SaveChanges();
 
                 
             }

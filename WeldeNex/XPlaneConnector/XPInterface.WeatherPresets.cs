@@ -21,7 +21,7 @@ namespace XPlaneConnector
         {
             var dir = Path.GetDirectoryName(SkScLogger.log_path);
             var filePath = Path.Combine(dir, "weather.data");
-            dynamic loadu = null;
+            dynamic presets = null;
             List<dynamic> newData = new List<dynamic>();
             bool changed = false;
             dynamic expando = new ExpandoObject();
@@ -36,14 +36,14 @@ namespace XPlaneConnector
 
             if (File.Exists(filePath))
             {
-                var t = File.ReadAllLines(filePath);
+                var lines = File.ReadAllLines(filePath);
                 // Lines starting with "--" or "//" are dropped before parsing, so the file may
                 // hold comments. Lines are joined with no separator.
-                var j = string.Join("", t.Where(l => !l.TrimStart().StartsWith("--") && !l.TrimStart().StartsWith("//")).ToArray());
-                loadu = JsonConvert.DeserializeObject(j);
-                foreach (dynamic pr in loadu)
+                var json = string.Join("", lines.Where(l => !l.TrimStart().StartsWith("--") && !l.TrimStart().StartsWith("//")).ToArray());
+                presets = JsonConvert.DeserializeObject(json);
+                foreach (dynamic pr in presets)
                 {
-                    if ((string)(pr.name) == name)
+                    if ((string)pr.name == name)
                     {
                         if (!delete)
                         {
