@@ -47,6 +47,26 @@ namespace WeldeNex.Tests
             }
         }
 
+        [Fact]
+        public async Task DialogsShowAboveThePopupsTheirPanelsOpenIn()
+        {
+            SkScConfig.licenseValid = true;
+            try
+            {
+                // the PFD's panels open in DevExtreme popups, which stack from z-index 1501 up; their
+                // sweetalert2 dialogs (SAVE FPL AS, CLEAR ROUTE...) must stand above every one of them
+                var client = server.Client();
+                Assert.Contains("href=\"/css/site.css\"", await client.GetStringAsync("/PFD/Index"));
+                var css = File.ReadAllText(Path.Combine(Server.Repo, "WeldeNex", "wwwroot", "css", "site.css"));
+                var rule = Regex.Match(css, @"(?m)^\.swal2-container\s*\{[^}]*z-index:\s*(\d+)");
+                Assert.True(rule.Success && int.Parse(rule.Groups[1].Value) > 1501 + 1000, css);
+            }
+            finally
+            {
+                SkScConfig.licenseValid = false;
+            }
+        }
+
         /// <summary>Runs the panel's inline scripts and then the test's script in node (panel.js); returns what that gives.</summary>
         static JObject RunPanel(string html, string[] present, string test)
         {
